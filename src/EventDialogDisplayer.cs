@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class EventDialogDisplayer : MonoBehaviour {
+
+    public Dialog dialog;
+    public Names.DIds dialogId;
+    public Transform focus;
+
+    public GUISkin skin;
+
+	// Use this for initialization
+	void Start () {
+        dialog = DialogLoader.LoadDialog((int) dialogId);
+	}
+    
+    void OnGUI()
+    {
+        // Text shows only while focus is within the dialog's close range and its requirements are
+        // met.
+        if (Vector3.Distance(focus.position, gameObject.transform.position) <= dialog.dialogCloseRange && dialog.RequirementsMet())
+        {
+            GUI.Label(new Rect(0, 0, Screen.width, 80), dialog.GetText(Time.deltaTime), skin.label);
+        }
+    }
+}

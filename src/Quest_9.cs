@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class Quest_9 : ReachLocationQuest
+{
+	private bool failed;
+	/// <summary>
+	/// 333 ticks of the second event; at zero the quest fails unless already finished.
+	/// </summary>
+	public float timeLimit = 333.0f;
+
+
+	public override int Id
+	{
+		get
+		{
+			return 9;
+		}
+	}
+
+	public override string Name
+	{
+		get
+		{
+			return "Přiveď pomoc";
+		}
+	}
+	
+	public override void OnStart ()
+	{
+		base.OnStart ();
+		EventDispatcher.OnSecondElapsed += NextSecond;
+		locationId = Names.LocIds.SECOND_VILLAGE_LOCATION;
+	}
+
+	void NextSecond ()
+	{
+		timeLimit--;
+		// Keeps ticking after the location is reached, because only the location handler is
+		// removed then.
+		if(timeLimit <= 0)
+		{
+			failed = true;
+			OnFailBase();
+			EventDispatcher.OnSecondElapsed -= NextSecond;
+		}
+	}
+	
+	public override string GetText()
+	{
+		return "Adaině se přitížilo. Doběhni do druhé vesnice pro pomoc.";
+	}
+
+	public override bool IsFailed ()
+	{
+		return failed;
+	}
+
+}
