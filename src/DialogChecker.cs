@@ -25,10 +25,10 @@ public class DialogChecker : MonoBehaviour
 		/// <param name="second">Second unit in dialog.</param>
 		void OnDialogStarted (Unit first, Unit second, Dialog d)
 		{
-				// The range comes from the dialog being opened; EndDialog sets it back to 5.
-				dialogRange = d.dialogCloseRange;
 				if (dialogOpened)
 						EndDialog ();
+				// The range comes from the dialog being opened, taken after EndDialog sets it back to 5.
+				dialogRange = d.dialogCloseRange;
 				
 				// Whichever unit is the Player is tracked; if neither is, player is null and
 				// Update does no distance check.

@@ -10,8 +10,7 @@ class Dialog_2 : QuestDialog
 		/// </summary>
 		public Dialog_2 ()
 		{
-				// Uses quest id 5, the same id as Dialog_5.
-				this.questId = 5;
+				this.questId = 1;
 				this.texts [Dialog.TextType.Text] = "Je potreba znicit hrozbu pro nasi zemi. Objevil se novy neznamy nepritel - skrin. Znic ho a zachran nas.";
 		} // Dialog_2
 		

@@ -87,8 +87,8 @@ class Dialog_9 : TreeDialog
 		/// <returns><c>true</c>, if requirements met, <c>false</c> otherwise.</returns>
 		public override bool RequirementsMet ()
 		{
-				// Needs quest 9 active and quest 7 completed.
-				return (Talkee as Player).QuestLog.HasQuest (9) && (Talkee as Player).QuestLog.IsQuestCompleted (7);
+				// Open only before quest 9 is taken or completed and after quest 7 is completed.
+				return !(Talkee as Player).QuestLog.HasQuest (9) && !(Talkee as Player).QuestLog.IsQuestCompleted (9) && (Talkee as Player).QuestLog.IsQuestCompleted (7);
 		} // RequirementsMet
 		
 		/// <summary>

@@ -13,8 +13,8 @@ public static class ItemLoader
 
     public static Item GetRandomItem()
     {
-        // The exclusive upper bound is count-1, so with 2 ids only index 0 comes up.
-        return GetItem(Random.Range(0, System.Enum.GetNames(typeof (Names.ItemIds)).Length - 1));
+        // Ids start at 1 and the integer Range excludes its upper bound, so every id can come up.
+        return GetItem(Random.Range(1, System.Enum.GetNames(typeof (Names.ItemIds)).Length + 1));
     }
 
     private static bool IsUnique(int itemId)
@@ -29,8 +29,18 @@ public static class ItemLoader
         return false;
     }
 
+    /// <summary>
+    /// Makes an item as the scene's items are made; a unique or unknown id gives none.
+    /// </summary>
     public static Item GetItem(int itemId)
     {
-        return null;
+        if (IsUnique(itemId) || !System.Enum.IsDefined(typeof (Names.ItemIds), itemId))
+            return null;
+        GameObject itemObject = new GameObject();
+        Item item = itemObject.AddComponent<Item>();
+        item.nameId = (Names.ItemIds) itemId;
+        itemObject.AddComponent<BoxCollider>();
+        itemObject.AddComponent<InteractiveItem>();
+        return item;
     }
 }

@@ -133,6 +133,7 @@ public class NpcController : MonoBehaviour {
 	}
 	
 	public void Face(Vector3 location) {
+		StartCoroutine("FaceCoroutine", location);
 	}
 
 	private IEnumerator FaceCoroutine(Vector3 location){

@@ -34,8 +34,6 @@ public class Quest_11 : ReachLocationQuest
 	void NextSecond ()
 	{
 		timeLimit--;
-		// Reaching the location first unsubscribes only the location handler, so this timer keeps
-		// running after completion.
 		if(timeLimit <= 0)
 		{
 			failed = true;
@@ -47,6 +45,15 @@ public class Quest_11 : ReachLocationQuest
 	public override string GetText()
 	{
 		return "Zjistil jsi, že je možné zálohovat Adianin systém a nahrát ho do nového těla. Může se ale stát, že data budou poškozená postupujím reznutím.";
+	}
+
+	/// <summary>
+	/// The timer stops with the quest, so a quest completed in time can't fail afterwards.
+	/// </summary>
+	protected override void OnComplete ()
+	{
+		EventDispatcher.OnSecondElapsed -= NextSecond;
+		base.OnComplete ();
 	}
 
 	public override bool IsFailed ()

@@ -35,8 +35,6 @@ public class Quest_9 : ReachLocationQuest
 	void NextSecond ()
 	{
 		timeLimit--;
-		// Keeps ticking after the location is reached, because only the location handler is
-		// removed then.
 		if(timeLimit <= 0)
 		{
 			failed = true;
@@ -48,6 +46,15 @@ public class Quest_9 : ReachLocationQuest
 	public override string GetText()
 	{
 		return "Adaině se přitížilo. Doběhni do druhé vesnice pro pomoc.";
+	}
+
+	/// <summary>
+	/// The timer stops with the quest, so a quest completed in time can't fail afterwards.
+	/// </summary>
+	protected override void OnComplete ()
+	{
+		EventDispatcher.OnSecondElapsed -= NextSecond;
+		base.OnComplete ();
 	}
 
 	public override bool IsFailed ()
