@@ -85,18 +85,23 @@ public static class Host
         Engine.Step();
     }
 
-    /// <summary>Puts the mouse over the object, as seen by the first camera that shows it.</summary>
+    /// <summary>
+    /// Puts the mouse over the first object of that name that a camera shows, as the first camera that
+    /// shows it sees it.
+    /// </summary>
     public static bool Point(string name)
     {
-        GameObject go = GameObject.Find(name);
-        if (go == null) return false;
-        foreach (Camera camera in Camera.allCameras)
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
-            Vector3 p = camera.WorldToScreenPoint(go.transform.position);
-            if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
-            Input.mousePosition = new Vector3(p.x, p.y, 0);
-            Engine.Step();
-            return true;
+            if (t.name != name) continue;
+            foreach (Camera camera in Camera.allCameras)
+            {
+                Vector3 p = camera.WorldToScreenPoint(t.position);
+                if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
+                Input.mousePosition = new Vector3(p.x, p.y, 0);
+                Engine.Step();
+                return true;
+            }
         }
         return false;
     }
