@@ -86,24 +86,35 @@ public static class Host
     }
 
     /// <summary>
-    /// Puts the mouse over the first object of that name that a camera shows, as the first camera that
-    /// shows it sees it.
+    /// Puts the mouse over the first object of that name that a camera shows, trying the cameras in
+    /// order: the object must be in view and nothing solid but the player may stand in front of it.
     /// </summary>
     public static bool Point(string name)
     {
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-        {
-            if (t.name != name) continue;
-            foreach (Camera camera in Camera.allCameras)
+        foreach (Camera camera in Camera.allCameras)
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
+                if (t.name != name) continue;
                 Vector3 p = camera.WorldToScreenPoint(t.position);
                 if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
+                if (!Shows(camera.ScreenPointToRay(p), t)) continue;
                 Input.mousePosition = new Vector3(p.x, p.y, 0);
                 Engine.Step();
                 return true;
             }
-        }
         return false;
+    }
+
+    private static bool Shows(Ray ray, Transform target)
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        foreach (RaycastHit hit in Physics.RaycastAll(ray))
+        {
+            Transform t = hit.collider.transform;
+            if (t.IsChildOf(target)) return true;
+            if (!hit.collider.isTrigger && (player == null || !t.IsChildOf(player.transform))) return false;
+        }
+        return target.GetComponentsInChildren<Collider>().Length == 0;
     }
 
     public static void Axis(string name, float value, float seconds)
