@@ -102,13 +102,13 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		int textureIndex = 0;
 		int textureOffset = 0;
 
-		// Each UV is lerped into its texture's atlas rect; the index moves on after passing the
-		// running vertex total.
+		// Each UV is lerped into its texture's atlas rect; the index moves on after each mesh's last
+		// vertex.
 		for (int i=0; i<newUvs.Length; i++) {
 			newUvs[i].x = Mathf.Lerp(uvRect[textureIndex].xMin, uvRect[textureIndex].xMax, uvs[i].x);
 			newUvs[i].y = Mathf.Lerp(uvRect[textureIndex].yMin, uvRect[textureIndex].yMax, uvs[i].y);
 
-			if (i >= (submeshoffset[textureIndex] + textureOffset))
+			if (i + 1 >= (submeshoffset[textureIndex] + textureOffset))
 			{
 				textureOffset += submeshoffset[textureIndex];
 				textureIndex++;
