@@ -1,6 +1,7 @@
 // The host's part: starts the game at its main menu, reads one command a line from standard input,
 // steps the engine stand-in's frames and prints what the GUI drew when it changes and each log line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
@@ -76,6 +77,26 @@ public static class Host
         Engine.Run(seconds);
         foreach (KeyCode key in keys) Input.SetKey(key, false);
         Engine.Step();
+    }
+
+    /// <summary>Holds keys and axes together, e.g. "Mouse1", "Mouse X=1" for hold Mouse1+Mouse X=1 0.2.</summary>
+    private static void HoldAll(string[] parts, float seconds)
+    {
+        List<string> axes = new List<string>();
+        List<KeyCode> keys = new List<KeyCode>();
+        foreach (string part in parts)
+        {
+            string[] axis = part.Split('=');
+            if (axis.Length == 2)
+            {
+                Input.SetAxis(axis[0], Number(axis[1]));
+                axes.Add(axis[0]);
+            }
+            else
+                keys.Add(Key(part));
+        }
+        Hold(seconds, keys.ToArray());
+        foreach (string axis in axes) Input.SetAxis(axis, 0);
     }
 
     public static void Click(string text)
@@ -185,7 +206,7 @@ public static class Host
                     Press(Key(words[1]));
                     return null;
                 case "hold":
-                    Hold(Number(words[2]), Array.ConvertAll(words[1].Split('+'), Key));
+                    HoldAll(rest.Substring(0, rest.LastIndexOf(' ')).Split('+'), Number(words[words.Length - 1]));
                     return null;
                 case "click":
                     Click(rest);

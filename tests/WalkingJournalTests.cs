@@ -29,9 +29,7 @@ public class WalkingJournalTests : SceneTest
         Assert.Equal(28, At("Player").z, 0);
 
         // hold Mouse1 while the Mouse X axis moves: 3 degrees a frame for 10 frames
-        Input.SetKey(KeyCode.Mouse1, true);
-        Host.Axis("Mouse X", 1, 0.2f);
-        Input.SetKey(KeyCode.Mouse1, false);
+        Host.Run("hold Mouse1+Mouse X=1 0.2");
         Assert.Equal(30, Find("Player").transform.eulerAngles.y, 0);
 
         Host.Press(KeyCode.Space);
