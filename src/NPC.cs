@@ -123,7 +123,8 @@ public class NPC : Unit {
 
 	public override bool TakeDamage (Unit instigator, float amount)
 	{
-		if (soundmgr != null) {
+		// A killing blow is left to the death cry, which a playing clip would otherwise block.
+		if (soundmgr != null && Health > amount) {
 			soundmgr.PlayStruck();
 		}
 		return base.TakeDamage (instigator, amount);

@@ -321,11 +321,15 @@ public class Player : Unit {
 			Damage -= this.arms.Strength;
 		}
 		Arms previousArms = this.arms;
+		float consumption = previousArms.Consumption, endurance = previousArms.Endurance, strength = previousArms.Strength;
 		
-		// `Set` swaps the part data between the equipped object and the incoming one. The equipped
-		// object stays in place and the incoming object ends up holding the old stats.
+		// The part data is swapped between the equipped object and the incoming one. The equipped
+		// object stays in place and the incoming object ends up holding the old stats, read above
+		// because Set overwrites them.
 		this.arms.Set(arms);
-		arms.Set(previousArms);
+		arms.Consumption = consumption;
+		arms.Endurance = endurance;
+		arms.Strength = strength;
 		
 		MaxHealth += this.arms.Endurance;
 		Damage += this.arms.Strength;
@@ -358,8 +362,11 @@ public class Player : Unit {
 			MovementSpeed -= this.legs.Speed;
 		}
 		Legs previousLegs = this.legs;
+		float consumption = previousLegs.Consumption, endurance = previousLegs.Endurance, speed = previousLegs.Speed;
 		this.legs.Set(legs);
-		legs.Set(previousLegs);
+		legs.Consumption = consumption;
+		legs.Endurance = endurance;
+		legs.Speed = speed;
 		
 		MaxHealth += this.legs.Endurance;
 		MovementSpeed += this.legs.Speed;
@@ -407,8 +414,10 @@ public class Player : Unit {
 			Energy -= this.battery.Endurance;
 		}
 		Battery previousBattery = this.battery;
+		float consumption = previousBattery.Consumption, endurance = previousBattery.Endurance;
 		this.battery.Set(battery);
-		battery.Set(previousBattery);
+		battery.Consumption = consumption;
+		battery.Endurance = endurance;
 		
 		SwitchMaterialsAndMeshes(previousBattery, battery);
 		

@@ -104,10 +104,9 @@ public class PlayerCombat : MonoBehaviour
 						
 						Unit unit = null;
 						// This collects every Unit within combatRange except the player itself. A
-						// unit with several colliders is added more than once and takes damage
-						// more than once.
+						// unit with several colliders is added once, so it takes each hit once.
 						if (col.TryGetComponent<Unit> (out unit)) {
-										if (unit is Player)
+										if (unit is Player || found.Contains (unit))
 												continue;
 										found.Add (unit);
 								}

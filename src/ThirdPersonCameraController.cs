@@ -203,7 +203,8 @@ public class ThirdPersonCameraController : MonoBehaviour
 			}
 			else
 			{
-				float smallest = hits[0].distance;
+				// Starts beyond every hit, since the first hit may be a trigger or the target's own.
+				float smallest = float.MaxValue;
 				RaycastHit closest = hits[0];
 				
 				bool found = false;

@@ -82,10 +82,10 @@ public class WalkingJournalTests : SceneTest
         Assert.Equal(flyer.z + 10, At("DebugFlyer").z, 1);
 
         Host.Press(KeyCode.F6);
-        Host.Hold(0.5f, KeyCode.W);
+        Host.Hold(1, KeyCode.S);
         Host.Wait(0.5f);
         Assert.True(Get<CharacterController>("Player").enabled);
-        Assert.Equal(4, At("Player").z, 1);
+        Assert.Equal(-8, At("Player").z, 1);
         Assert.Equal(5, At("FreeObject").z, 1);
         Assert.InRange(Vector3.Distance(At("Main Camera"), At("Player")), 4, 5.5f);
     }

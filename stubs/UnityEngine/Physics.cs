@@ -258,7 +258,7 @@ namespace UnityEngine
             if (now != null) Engine.SendToObject(now.go, "OnMouseEnter");
         }
 
-        /// <summary>Slab test against every live box; a box holding the origin is not entered.</summary>
+        /// <summary>Slab test against every live box; a box holding the origin, on its face too, is not entered.</summary>
         private static void Cast(Ray ray, float maxDistance, List<RaycastHit> hits)
         {
             hits.Clear();
@@ -285,7 +285,7 @@ namespace UnityEngine
                     if (t1 > near) { near = t1; axis = i; }
                     if (t2 < far) far = t2;
                 }
-                if (miss || axis < 0 || near > far || near < 0f || near > maxDistance) continue;
+                if (miss || axis < 0 || near > far || near <= 0f || near > maxDistance) continue;
                 Vector3 normal = Vector3.zero;
                 float side = Axis(d, axis) > 0f ? -1f : 1f;
                 if (axis == 0) normal.x = side; else if (axis == 1) normal.y = side; else normal.z = side;
