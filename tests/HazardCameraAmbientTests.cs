@@ -229,23 +229,21 @@ public class AmbientTests : WorldTest
         Host.Move("Player", new Vector3(0, 0, 60));
         Host.Wait(0.1f);
         heard("questComplete");
-        Host.Move("Player", new Vector3(-12, 0, 59));
-        Host.Wait(0.1f);
-        Host.Point("Greeter");
-        Host.Press(KeyCode.Mouse1);
+        Action<float, float, string> rightClickFrom = (x, z, name) =>
+        {
+            Host.Move("Player", new Vector3(x, 0, z));
+            Host.Wait(0.1f);
+            Host.Point(name);
+            Host.Press(KeyCode.Mouse1);
+        };
+        rightClickFrom(-12, 59, "Greeter");
         heard("dialogOpen");
         Host.Move("Player", new Vector3(-12, 0, 40));
         Host.Wait(0.1f);
         heard("dialogClose");
-        Host.Move("Player", new Vector3(5, 0, 142));
-        Host.Wait(0.1f);
-        Host.Point("Pendant");
-        Host.Press(KeyCode.Mouse1);
+        rightClickFrom(5, 142, "Pendant");
         heard("itemPickup");
-        Host.Move("Player", new Vector3(-10, 0, 47));
-        Host.Wait(0.1f);
-        Host.Point("Skrin");
-        Host.Press(KeyCode.Mouse1);
+        rightClickFrom(-10, 47, "Skrin");
         heard("kill");
     }
 

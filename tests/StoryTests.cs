@@ -303,5 +303,6 @@ public class NpcBehaviourTests : StoryTest
         Go(0, 120);
         Host.Wait(8);
         Assert.True((Find("LakeWolf1").transform.position - Player.transform.position).magnitude < 5);
+        Assert.Single(log, line => line == "2 wolves running to player");
     }
 }

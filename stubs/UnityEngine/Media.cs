@@ -264,7 +264,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps the parameters set on it; one not set reads as its default.</summary>
+    /// <summary>Keeps the parameters set on it.</summary>
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -272,16 +272,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-
-        public bool GetBool(string name) { return Get<bool>(name); }
-        public float GetFloat(string name) { return Get<float>(name); }
-        public int GetInteger(string name) { return Get<int>(name); }
-
-        private T Get<T>(string name)
-        {
-            object value;
-            return parameters.TryGetValue(name, out value) && value is T t ? t : default(T);
-        }
     }
 
     public class AudioClip : Object

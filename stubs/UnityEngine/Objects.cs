@@ -111,8 +111,6 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
 
-        public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
-
         public T GetComponent<T>()
         {
             foreach (Component c in components)
@@ -306,7 +304,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent
         {
@@ -434,7 +431,7 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
 
         public static bool QuitRequested { get; set; }
-        public static int FrameCount { get; private set; }
+        private static int frameCount;
         public static string LoadedScene { get; private set; }
 
         internal struct PendingInvoke
@@ -507,8 +504,8 @@ namespace UnityEngine
         /// <summary>One frame of 0.02 s, in the engine's order.</summary>
         public static void Step()
         {
-            FrameCount++;
-            Time.time = FrameCount * FrameTime;
+            frameCount++;
+            Time.time = frameCount * FrameTime;
 
             foreach (MonoBehaviour mb in Behaviours())
                 if (!mb.started && mb.awakened && mb.isEnabled && Alive(mb))
@@ -674,7 +671,7 @@ namespace UnityEngine
                 return;
             }
             c.waitingFor = c.routine.Current;
-            c.resumeFrame = FrameCount + 1;
+            c.resumeFrame = frameCount + 1;
             WaitForSeconds wait = c.waitingFor as WaitForSeconds;
             c.resumeTime = wait == null ? 0 : Time.time + wait.seconds;
         }
@@ -686,7 +683,7 @@ namespace UnityEngine
                 if (c.done || c.owner.destroyed) continue;
                 bool waitsForEnd = c.waitingFor is WaitForEndOfFrame;
                 if (waitsForEnd != endOfFrame) continue;
-                if (!waitsForEnd && c.resumeFrame > FrameCount) continue;
+                if (!waitsForEnd && c.resumeFrame > frameCount) continue;
                 if (c.waitingFor is WaitForSeconds && c.resumeTime > Time.time + 1e-4f) continue;
                 Coroutine inner = c.waitingFor as Coroutine;
                 if (inner != null && !inner.done) continue;

@@ -67,7 +67,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
+        public float mass { get; } = 1f;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -90,7 +90,6 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct RaycastHit
