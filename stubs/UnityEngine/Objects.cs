@@ -685,8 +685,6 @@ namespace UnityEngine
                 if (waitsForEnd != endOfFrame) continue;
                 if (!waitsForEnd && c.resumeFrame > frameCount) continue;
                 if (c.waitingFor is WaitForSeconds && c.resumeTime > Time.time + 1e-4f) continue;
-                Coroutine inner = c.waitingFor as Coroutine;
-                if (inner != null && !inner.done) continue;
                 Advance(c);
             }
             coroutines.RemoveAll(c => c.done || c.owner.destroyed);
