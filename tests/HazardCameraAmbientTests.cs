@@ -135,9 +135,7 @@ public class CameraTests : WorldTest
         Host.Wait(0.5f);
         Assert.True(At("Player").z > 6);
         AssertBehind();
-        Input.SetAxis("Mouse X", 1);
-        Host.Hold(0.5f, KeyCode.Mouse1);
-        Input.SetAxis("Mouse X", 0);
+        Host.Run("hold Mouse1+Mouse X=1 0.5");
         Host.Wait(0.5f);
         Assert.True(Find("Player").transform.eulerAngles.y > 45);
         AssertBehind();

@@ -3,20 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-5 of JOBS.md: menu quit, walking, free camera, dynamo charging, journal.</summary>
+/// <summary>Jobs 2-5 of JOBS.md: walking, free camera, dynamo charging, journal.</summary>
 public class WalkingJournalTests : SceneTest
 {
     private static Vector3 At(string name) { return Find(name).transform.position; }
 
     private static bool Shown(string name) { return Get<Renderer>(name).enabled; }
-
-    [Fact]
-    public void MenuQuitEndsTheProgram()
-    {
-        Host.Load("menu");
-        Host.Click("Quit");
-        Assert.True(Engine.QuitRequested);
-    }
 
     [Fact]
     public void WalkingRunsTurnsAndJumps()

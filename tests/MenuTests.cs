@@ -16,4 +16,12 @@ public class MenuTests : SceneTest
         Assert.Equal("main", Engine.LoadedScene);
         Assert.NotNull(Find("Player"));
     }
+
+    [Fact]
+    public void MenuQuitEndsTheProgram()
+    {
+        Host.Load("menu");
+        Host.Click("Quit");
+        Assert.True(Engine.QuitRequested);
+    }
 }
