@@ -135,16 +135,17 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
-            Collect(this, found);
+            Collect(this, found, false);
             return found.ToArray();
         }
 
-        private static void Collect<T>(GameObject go, List<T> found)
+        /// <summary>Components of the object and its children, depth first; inactive ones only if asked.</summary>
+        internal static void Collect<T>(GameObject go, List<T> found, bool includeInactive)
         {
-            if (!go.activeInHierarchy) return;
+            if (!includeInactive && !go.activeInHierarchy) return;
             foreach (Component c in go.components)
                 if (c is T t) found.Add(t);
-            foreach (Transform child in go.transform.children) Collect(child.go, found);
+            foreach (Transform child in go.transform.children) Collect(child.go, found, includeInactive);
         }
 
         public T GetComponentInParent<T>()
@@ -583,7 +584,7 @@ namespace UnityEngine
         {
             bool nowActive = go.activeInHierarchy;
             if (nowActive == wasActive || go.prefab) return;
-            foreach (MonoBehaviour mb in go.GetComponentsInChildrenAll<MonoBehaviour>())
+            foreach (MonoBehaviour mb in ScriptsInTree(go))
             {
                 if (nowActive)
                 {
@@ -598,12 +599,10 @@ namespace UnityEngine
             }
         }
 
-        private static List<T> GetComponentsInChildrenAll<T>(this GameObject go)
+        private static List<MonoBehaviour> ScriptsInTree(GameObject go)
         {
-            List<T> found = new List<T>();
-            foreach (Component c in go.components)
-                if (c is T t) found.Add(t);
-            foreach (Transform child in go.transform.children) found.AddRange(child.go.GetComponentsInChildrenAll<T>());
+            List<MonoBehaviour> found = new List<MonoBehaviour>();
+            GameObject.Collect(go, found, true);
             return found;
         }
 
@@ -744,7 +743,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
             if (!loading)
-                foreach (MonoBehaviour mb in copy.GetComponentsInChildrenAll<MonoBehaviour>()) Wake(mb);
+                foreach (MonoBehaviour mb in ScriptsInTree(copy)) Wake(mb);
             return map[original];
         }
 
