@@ -18,8 +18,6 @@ public abstract class WorldTest : SceneTest
     protected static int Count(string name) { return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
 
     protected static string Clip(string name) { AudioClip clip = Get<AudioSource>(name).clip; return clip == null ? null : clip.name; }
-
-    protected static Vector3 At(string name) { return Find(name).transform.position; }
 }
 
 public class HazardTests : WorldTest

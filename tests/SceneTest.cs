@@ -35,6 +35,8 @@ public abstract class SceneTest : IDisposable
 
     protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    protected static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
+
     protected static Player Player { get { return Get<Player>("Player"); } }
 
     protected static string Screen { get { return string.Join("\n", GUI.Drawn); } }

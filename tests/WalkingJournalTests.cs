@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 2-5 of JOBS.md: walking, free camera, dynamo charging, journal.</summary>
 public class WalkingJournalTests : SceneTest
 {
-    private static Vector3 At(string name) { return Find(name).transform.position; }
-
     private static bool Shown(string name) { return Get<Renderer>(name).enabled; }
 
     [Fact]
