@@ -30,7 +30,8 @@ public static class ItemLoader
     }
 
     /// <summary>
-    /// Makes an item as the scene's items are made; a unique or unknown id gives none.
+    /// Makes an item as the scene's items are made, hidden until its NPC tosses it out; a unique
+    /// or unknown id gives none.
     /// </summary>
     public static Item GetItem(int itemId)
     {
@@ -41,6 +42,7 @@ public static class ItemLoader
         item.nameId = (Names.ItemIds) itemId;
         itemObject.AddComponent<BoxCollider>();
         itemObject.AddComponent<InteractiveItem>();
+        itemObject.SetActive(false);
         return item;
     }
 }

@@ -94,6 +94,7 @@ public class NPC : Unit {
 			pos.y = gameObject.transform.position.y;
 			pos.z += gameObject.transform.position.z;
 			item.gameObject.transform.position = pos;
+			item.gameObject.SetActive(true);
 			deg += 45;
 		}
 

@@ -36,9 +36,13 @@ public abstract class PickUpQuest : Quest {
         base.OnComplete();
         // Requires an object tagged "Player" that has a Player component.
         PlayerInventory playerInventory = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().GetPlayerInventory();
-        // Takes pickCount items of this kind out of the inventory once the quest is complete.
+        // Takes pickCount items of this kind out of the inventory, and their objects off the HUD,
+        // once the quest is complete.
         for (int i = 0; i < pickCount; i++)
         {
+            int pos = playerInventory.FindItemByName((Names.ItemIds)itemId);
+            if (pos != -1)
+                GameObject.Destroy(playerInventory.GetItems()[pos].gameObject);
             playerInventory.RemoveItemByName((Names.ItemIds)itemId);
         }
     }

@@ -250,9 +250,8 @@ public class Player : Unit {
 			return null;
 		}
 		Debug.Log("Changing main weapon");
-		// The damage delta is applied before the weapon is dropped, so this uses the old weapon's
-		// value while it is still assigned.
-		ChangeDamage(mainWeapon == null ? 0 : mainWeapon.Damage, weapon.Damage);
+		// The new weapon's damage is added here; DropMainWeapon takes the old weapon's off.
+		ChangeDamage(0, weapon.Damage);
 		Weapon formerWeapon = mainWeapon;                      
 		DropMainWeapon();
 		SetWeapon (true, mainWeapLoc, weapon);
@@ -277,6 +276,7 @@ public class Player : Unit {
 		mainWeapon.transform.position = transform.position + transform.forward * 2 + new Vector3(0,0.5f,0);
 		mainWeapon.transform.parent = null;
 		gui.DropShadowWeapon(mainWeapon, true);
+		Damage -= mainWeapon.Damage;
 		mainWeapon = null;
 	}
 

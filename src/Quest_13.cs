@@ -66,6 +66,7 @@ public class Quest_13 : Quest
 	protected override void OnComplete ()
 	{
 		base.OnComplete ();
+		EventDispatcher.OnInteraction -= HandleInteraction13;
 		complete = true;
 	}
 

@@ -206,12 +206,17 @@ public class InteractionCombatTests : SceneTest
         Near(DropSpot(p), T("Sword").position);
         Assert.Equal("Shadows", ParentName("SwordShadow"));
         Assert.True(Get<Interactive>("Sword").enabled);
+        // R drops the main weapon with its damage, Q brings the off-hand one in
+        Host.Press(KeyCode.R);
+        Assert.Equal(10, p.Damage);
+        Host.Press(KeyCode.Q);
+        Assert.Same(axe, p.mainWeapon);
+        Assert.Equal(40, p.Damage);
         // with both hands empty a new weapon takes the main place
-        p.DropMainWeapon();
-        p.SwitchWeapons();
-        p.DropMainWeapon();
+        Host.Press(KeyCode.R);
         Assert.Null(p.ChangeMainWeapon(sword));
         Assert.Same(sword, p.mainWeapon);
+        Assert.Equal(30, p.Damage);
         Assert.Equal("MainWeapLoc", ParentName("Sword"));
     }
 

@@ -59,6 +59,7 @@ public class StoryTests : StoryTest
         Assert.Equal(Find("Adiana").transform, Player.carrying);
 
         Go(0, 59);
+        Assert.InRange(At("Adiana").z, 55, 65);
         Assert.True(Completed(6));
         Talk("Elder", "Ano, pomůžu vám.");
         Assert.False(Find("Adiana"));
@@ -73,6 +74,7 @@ public class StoryTests : StoryTest
         }
         Assert.True(Completed(7));
         Assert.Equal(-1, Player.GetPlayerInventory().FindItemByName(Names.ItemIds.SCRAPS));
+        for (int i = 0; i < 8; i++) Assert.Equal(0, Player.GetPlayerInventory().GetLocator(i).childCount);
 
         Talk("Elder", "Porozhlédnu se tam.");
         Go(-25, 80);
@@ -100,6 +102,10 @@ public class StoryTests : StoryTest
         Host.Wait(7);
         Assert.True(Completed(13));
         Assert.All(Find("fire").GetComponentsInChildren<ParticleSystem>(), p => Assert.False(p.enableEmission));
+        Assert.True(Host.Point("RedButton"));
+        Host.Press(KeyCode.Mouse1);
+        Host.Wait(7);
+        Assert.Single(log, line => line == "Quest completed: 13");
 
         Talk("Technician");
         Assert.True(Get<Interactive>("Tube").enabled);

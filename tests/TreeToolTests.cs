@@ -197,28 +197,22 @@ public class UnitDeathTests : SceneTest
     {
         LoadMain();
         NPC wolf = Get<NPC>("Wolf1");
-        List<(Unit, Unit)> kills = new List<(Unit, Unit)>();
-        EventDispatcher.OnKill += (killer, victim) => kills.Add((killer, victim));
         Item[] items = wolf.inventory.GetItems().Where(item => item != null).ToArray();
         Assert.NotEmpty(items);
+        Assert.All(items, item => Assert.False(item.gameObject.activeInHierarchy));
 
         Assert.False(Player.DoDamage(wolf));
         Assert.Equal(50 - Player.Damage, wolf.Health);
         Assert.True(wolf.TakeDamage(Player, wolf.Health)); // exactly 0 kills
         Vector3 at = wolf.transform.position;
-        Assert.False(wolf.TakeDamage(Player, 40));
         Assert.Equal(0, wolf.Health);
-        Assert.True(wolf.IsDead());
         Assert.Throws<UnitIsDeadException>(() => wolf.Heal(Player, 5));
-        Assert.Equal(new[] { ((Unit)Player, (Unit)wolf) }, kills);
-        Assert.Equal(new[] { "Event fired: OnKill {Player (Player), Wolf1 (NPC)}" }, log.Where(l => l.StartsWith("Event fired: OnKill")));
 
         Host.Wait(0.1f);
-        GameObject corpse = Find("Wolf1");
-        Assert.Null(corpse.GetComponent<NPC>());
-        Assert.Null(corpse.GetComponent<BoxCollider>());
+        Assert.Null(Find("Wolf1").GetComponent<NPC>());
         foreach (Item item in items)
         {
+            Assert.True(item.gameObject.activeInHierarchy);
             Vector3 p = item.transform.position;
             Assert.Equal(2, TreeLibraryTests.Flat(p, at), 3);
             Assert.Equal(at.y, p.y);

@@ -739,11 +739,12 @@ namespace UnityEngine
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, null, map);
             copy.name = source.name + "(Clone)";
-            copy.activeSelf = true;
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+            List<MonoBehaviour> active = new List<MonoBehaviour>();
+            GameObject.Collect(copy, active, false);
             if (!loading)
-                foreach (MonoBehaviour mb in ScriptsInTree(copy)) Wake(mb);
+                foreach (MonoBehaviour mb in active) Wake(mb);
             return map[original];
         }
 

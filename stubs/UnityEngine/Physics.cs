@@ -74,13 +74,13 @@ namespace UnityEngine
             velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
         }
 
-        /// <summary>Pushes away from position, weaker with distance, nothing beyond radius.</summary>
+        /// <summary>A force away from position, weaker with distance, nothing beyond radius.</summary>
         public void AddExplosionForce(float force, Vector3 position, float radius)
         {
             Vector3 away = transform.position - position;
             float distance = away.magnitude;
             if (distance > radius) return;
-            velocity += away.normalized * (force * (1f - distance / radius) / mass);
+            AddForce(away.normalized * (force * (1f - distance / radius)), ForceMode.Force);
         }
 
         public void MovePosition(Vector3 position) { transform.position = position; }
