@@ -110,32 +110,35 @@ public static class Host
     /// Puts the mouse over the first object of that name that a camera shows, trying the cameras in
     /// order: the object must be in view and nothing solid but the player may stand in front of it.
     /// </summary>
+    /// <summary>
+    /// Puts the mouse over the object named NAME where the game's own pick under the mouse
+    /// (InteractiveChecker.RaycastMouse) finds it or one of its children.
+    /// </summary>
     public static bool Point(string name)
     {
+        Vector3 before = Input.mousePosition;
         foreach (Camera camera in Camera.allCameras)
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
                 if (t.name != name) continue;
                 Vector3 p = camera.WorldToScreenPoint(t.position);
                 if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
-                if (!Shows(camera.ScreenPointToRay(p), t)) continue;
                 Input.mousePosition = new Vector3(p.x, p.y, 0);
+                if (!Picks(t)) continue;
                 Engine.Step();
                 return true;
             }
+        Input.mousePosition = before;
         return false;
     }
 
-    private static bool Shows(Ray ray, Transform target)
+    private static readonly MethodInfo raycastMouse = typeof(InteractiveChecker).GetMethod("RaycastMouse", BindingFlags.Instance | BindingFlags.NonPublic);
+
+    private static bool Picks(Transform target)
     {
-        GameObject player = GameObject.FindGameObjectWithTag("Player");
-        foreach (RaycastHit hit in Physics.RaycastAll(ray))
-        {
-            Transform t = hit.collider.transform;
-            if (t.IsChildOf(target)) return true;
-            if (!hit.collider.isTrigger && (player == null || !t.IsChildOf(player.transform))) return false;
-        }
-        return target.GetComponentsInChildren<Collider>().Length == 0;
+        InteractiveChecker checker = UnityEngine.Object.FindObjectOfType<InteractiveChecker>();
+        object[] args = { null };
+        return checker != null && (bool)raycastMouse.Invoke(checker, args) && ((RaycastHit)args[0]).collider.transform.IsChildOf(target);
     }
 
     public static void Axis(string name, float value, float seconds)
@@ -175,6 +178,9 @@ public static class Host
                     if (p.GetIndexParameters().Length == 0 && p.CanRead && Simple(p.PropertyType))
                         text.Append(' ').Append(p.Name).Append('=').Append(Format(p.GetValue(c)));
             }
+            if (c is Renderer renderer) text.Append(" shader=").Append(renderer.sharedMaterial?.shader?.name ?? "none");
+            Mesh mesh = c is SkinnedMeshRenderer skinned ? skinned.sharedMesh : c is MeshFilter filter ? filter.mesh : null;
+            if (mesh != null) text.Append(" mesh=").Append(mesh.name);
         }
         return text.ToString();
     }

@@ -230,9 +230,12 @@ public class InteractionCombatTests : SceneTest
         Assert.True(Logged("Relaxed to ready"));
         Host.Wait(0.6f);
         Assert.Equal("Hand", ParentName("Sword"));
+        Host.Hold(2, KeyCode.Mouse0);     // held over 1.5 s: no attack
+        Assert.Equal(100, elder.Health);
+        UntilReady();
         Host.Hold(1, KeyCode.Mouse0);
-        Assert.InRange(elder.Health, 1, 99);
-        Assert.InRange(mother.Health, 1, 99);
+        Assert.Equal(55, elder.Health);   // 1.5 × 30, once per unit
+        Assert.Equal(55, mother.Health);
         Assert.Equal(100, traveller.Health);
         UntilReady();
         float health = elder.Health;
@@ -273,21 +276,5 @@ public class InteractionCombatTests : SceneTest
         Assert.Equal(40, elder.Health);
         Clicks(1);
         Assert.Equal(-5, elder.Health);   // (2-1)*15+30, once
-    }
-
-    [Fact]
-    public void StrongHitTakesHalfAgainTheDamageOnceFromEachUnitInReach()
-    {
-        LoadMain();
-        ToVillage();
-        NPC elder = Get<NPC>("Elder"), mother = Get<NPC>("Mother"), traveller = Get<NPC>("Traveller");
-        Host.Press(KeyCode.H);
-        Host.Hold(2, KeyCode.Mouse0);     // held over 1.5 s: no attack
-        Assert.Equal(100, elder.Health);
-        UntilReady();
-        Host.Hold(1, KeyCode.Mouse0);
-        Assert.Equal(55, elder.Health);   // 1.5 × 30, once per unit
-        Assert.Equal(55, mother.Health);
-        Assert.Equal(100, traveller.Health);
     }
 }

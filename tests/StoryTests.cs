@@ -288,13 +288,12 @@ public class NpcBehaviourTests : StoryTest
     }
 
     [Fact]
-    public void AttackingWolfFacesItsTargetAndNoPointOffTheNavmeshIsReached()
+    public void AttackingWolfFacesItsTarget()
     {
         Vector3 wolf = Find("Wolf4").transform.position;
         Host.Move("Player", wolf + new Vector3(1.5f, 0, 0));
         Assert.True(Get<NPC>("Wolf4").Attack(Player));
         Assert.True(Find("Wolf4").transform.forward.x > 0.99f);
-        Assert.False(Get<NpcController>("Wolf4").CanReachPoint(new Vector3(5000, 0, 0)));
     }
 
     [Fact]

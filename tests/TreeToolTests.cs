@@ -177,15 +177,17 @@ public class SkinAndSplatTests : SceneTest
         Assert.Equal(new[] { "Spine", "Neck", "Spine" }, combined.bones.Select(b => b.name));
         Texture2D packed = Assert.IsType<Texture2D>(combined.sharedMaterial.mainTexture);
         Assert.True(packed.width * packed.height >= 8, "packed texture " + packed.width + "x" + packed.height);
-        // Where the packer puts two 2x2 textures: the body's first, the head's second.
-        Rect[] rects = new Texture2D(128, 128).PackTextures(new[] { new Texture2D(2, 2), new Texture2D(2, 2) }, 0);
+        // Each mesh's uvs span a rectangle of its 2x2 texture's size in the packed one; the two don't overlap.
         Vector2[] uv = combined.sharedMesh.uv;
-        for (int v = 0; v < 8; v++)
+        var boxes = new[] { uv.Take(4), uv.Skip(4) }.Select(own =>
+            (min: new Vector2(own.Min(p => p.x), own.Min(p => p.y)), max: new Vector2(own.Max(p => p.x), own.Max(p => p.y)))).ToArray();
+        foreach (var (min, max) in boxes)
         {
-            Rect r = rects[v / 4];
-            Assert.True(uv[v].x >= r.xMin && uv[v].x <= r.xMax && uv[v].y >= r.yMin && uv[v].y <= r.yMax,
-                "uv " + v + " " + uv[v] + " outside its texture's rect " + r);
+            Assert.Equal(2f / packed.width, max.x - min.x, 4);
+            Assert.Equal(2f / packed.height, max.y - min.y, 4);
         }
+        Assert.True(boxes[0].max.x <= boxes[1].min.x || boxes[1].max.x <= boxes[0].min.x
+            || boxes[0].max.y <= boxes[1].min.y || boxes[1].max.y <= boxes[0].min.y, "the two textures' uvs overlap");
     }
 }
 
