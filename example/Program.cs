@@ -107,15 +107,13 @@ public static class Host
     }
 
     /// <summary>
-    /// Puts the mouse over the first object of that name that a camera shows, trying the cameras in
-    /// order: the object must be in view and nothing solid but the player may stand in front of it.
-    /// </summary>
-    /// <summary>
     /// Puts the mouse over the object named NAME where the game's own pick under the mouse
     /// (InteractiveChecker.RaycastMouse) finds it or one of its children.
     /// </summary>
     public static bool Point(string name)
     {
+        InteractiveChecker checker = UnityEngine.Object.FindObjectOfType<InteractiveChecker>();
+        if (checker == null) return false;
         Vector3 before = Input.mousePosition;
         foreach (Camera camera in Camera.allCameras)
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
@@ -124,7 +122,7 @@ public static class Host
                 Vector3 p = camera.WorldToScreenPoint(t.position);
                 if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
                 Input.mousePosition = new Vector3(p.x, p.y, 0);
-                if (!Picks(t)) continue;
+                if (!Picks(checker, t)) continue;
                 Engine.Step();
                 return true;
             }
@@ -134,11 +132,10 @@ public static class Host
 
     private static readonly MethodInfo raycastMouse = typeof(InteractiveChecker).GetMethod("RaycastMouse", BindingFlags.Instance | BindingFlags.NonPublic);
 
-    private static bool Picks(Transform target)
+    private static bool Picks(InteractiveChecker checker, Transform target)
     {
-        InteractiveChecker checker = UnityEngine.Object.FindObjectOfType<InteractiveChecker>();
         object[] args = { null };
-        return checker != null && (bool)raycastMouse.Invoke(checker, args) && ((RaycastHit)args[0]).collider.transform.IsChildOf(target);
+        return (bool)raycastMouse.Invoke(checker, args) && ((RaycastHit)args[0]).collider.transform.IsChildOf(target);
     }
 
     public static void Axis(string name, float value, float seconds)

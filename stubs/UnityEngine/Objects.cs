@@ -729,7 +729,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies the object with its children and components (their fields, with references into the
-        /// copy re-pointed), wakes the copy and returns the copy of what it was given.
+        /// copy re-pointed) and its active state, wakes what is active and returns the copy of what it
+        /// was given.
         /// </summary>
         internal static Object Instantiate(Object original)
         {
@@ -741,10 +742,8 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
-            List<MonoBehaviour> active = new List<MonoBehaviour>();
-            GameObject.Collect(copy, active, false);
             if (!loading)
-                foreach (MonoBehaviour mb in active) Wake(mb);
+                foreach (MonoBehaviour mb in ScriptsInTree(copy)) Wake(mb);
             return map[original];
         }
 

@@ -147,16 +147,20 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             List<Collider> found = new List<Collider>();
-            foreach (Component c in Engine.components)
+            foreach (Collider col in LiveColliders())
             {
-                Collider col = c as Collider;
-                if (col == null || !col.Live) continue;
                 Vector3 min, max;
                 col.GetBox(out min, out max);
                 Vector3 nearest = new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
                 if ((nearest - position).sqrMagnitude <= radius * radius) found.Add(col);
             }
             return found.ToArray();
+        }
+
+        private static IEnumerable<Collider> LiveColliders()
+        {
+            foreach (Component c in Engine.components)
+                if (c is Collider col && col.Live) yield return col;
         }
 
         /// <summary>At scene load: no pair overlaps yet and nothing is under the mouse.</summary>
@@ -191,10 +195,8 @@ namespace UnityEngine
         {
             stepColliders.Clear();
             stepBoxes.Clear();
-            foreach (Component c in Engine.components)
+            foreach (Collider col in LiveColliders())
             {
-                Collider col = c as Collider;
-                if (col == null || !col.Live) continue;
                 Box box;
                 col.GetBox(out box.min, out box.max);
                 stepColliders.Add(col);
@@ -262,10 +264,8 @@ namespace UnityEngine
         {
             hits.Clear();
             Vector3 o = ray.origin, d = ray.direction.normalized;
-            foreach (Component c in Engine.components)
+            foreach (Collider col in LiveColliders())
             {
-                Collider col = c as Collider;
-                if (col == null || !col.Live) continue;
                 Vector3 min, max;
                 col.GetBox(out min, out max);
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
