@@ -8,13 +8,6 @@ public abstract class WorldTest : SceneTest
 {
     protected static readonly Vector3 Mine = new Vector3(-100, 0, 60), NearFence = new Vector3(0, 0, 560);
 
-    /// <summary>Runs frames until the condition holds or the time is up; says whether it held.</summary>
-    protected static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += 0.02f) Host.Wait(0.02f);
-        return condition();
-    }
-
     protected static int Count(string name) { return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
 
     protected static string Clip(string name) { AudioClip clip = Get<AudioSource>(name).clip; return clip == null ? null : clip.name; }

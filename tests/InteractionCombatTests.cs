@@ -13,12 +13,6 @@ public class InteractionCombatTests : SceneTest
 
     private static Shader Outline { get { return Resources.Load<Shader>("SilhouetteDiffused"); } }
 
-    private static void Pick(string name)
-    {
-        Assert.True(Host.Point(name), "nothing shows " + name);
-        Host.Press(KeyCode.Mouse1);
-    }
-
     private static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", was " + actual);
@@ -30,10 +24,7 @@ public class InteractionCombatTests : SceneTest
     }
 
     /// <summary>Frames until the stance is back to ready (its reset comes every weapon-speed seconds).</summary>
-    private static void UntilReady()
-    {
-        for (int i = 0; i < 200 && Player.combatSystem.GetState() != 1; i++) Host.Wait(0.02f);
-    }
+    private static void UntilReady() { Until(() => Player.combatSystem.GetState() == 1, 4); }
 
     /// <summary>Puts the player there and lets the camera catch up.</summary>
     private static void PlayerAt(float x, float z)

@@ -42,4 +42,18 @@ public abstract class SceneTest : IDisposable
     protected static string Screen { get { return string.Join("\n", GUI.Drawn); } }
 
     protected bool Logged(string line) { return log.Contains(line); }
+
+    /// <summary>Runs frames until the condition holds or the time is up; says whether it held.</summary>
+    protected static bool Until(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.02f) Host.Wait(0.02f);
+        return condition();
+    }
+
+    /// <summary>Points at the object, which must show, and right-clicks it.</summary>
+    protected static void Pick(string name)
+    {
+        Assert.True(Host.Point(name), "nothing shows " + name);
+        Host.Press(KeyCode.Mouse1);
+    }
 }

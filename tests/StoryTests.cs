@@ -22,8 +22,7 @@ public abstract class StoryTest : SceneTest
     {
         Vector3 at = Find(npc).transform.position;
         Go(at.x, at.z - 3);
-        Assert.True(Host.Point(npc));
-        Host.Press(KeyCode.Mouse1);
+        Pick(npc);
         foreach (string button in buttons)
         {
             Assert.Contains("[" + button + "]", GUI.Drawn);
@@ -93,17 +92,14 @@ public class StoryTests : StoryTest
         Talk("Fireman", "...");
         Assert.True(Player.QuestLog.HasQuest(13));
         Assert.Contains(GUI.Drawn, text => text == "Rychle, hněte sebou!");
-        Assert.True(Host.Point("RedButton"));
-        Host.Press(KeyCode.Mouse1);
+        Pick("RedButton");
         Assert.Contains("Spuštěno hašení vody. Voda dojde za 1 minutu!", GUI.Drawn);
         Go(80, 200);
-        Assert.True(Host.Point("Kohoutek"));
-        Host.Press(KeyCode.Mouse1);
+        Pick("Kohoutek");
         Host.Wait(7);
         Assert.True(Completed(13));
         Assert.All(Find("fire").GetComponentsInChildren<ParticleSystem>(), p => Assert.False(p.enableEmission));
-        Assert.True(Host.Point("RedButton"));
-        Host.Press(KeyCode.Mouse1);
+        Pick("RedButton");
         Host.Wait(7);
         Assert.Single(log, line => line == "Quest completed: 13");
 
@@ -206,11 +202,7 @@ public class QuestRuleTests : StoryTest
         Kill("Wolf1");
         Vector3 wolf = Find("Wolf1").transform.position;
         Go(wolf.x, wolf.z - 5);
-        for (int i = 0; i < 3; i++)
-        {
-            Assert.True(Host.Point("Scraps(Clone)"));
-            Host.Press(KeyCode.Mouse1);
-        }
+        for (int i = 0; i < 3; i++) Pick("Scraps(Clone)");
         Assert.Equal("Součástek sehnáno: 1/4", Active(7).GetText());
     }
 
