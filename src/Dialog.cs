@@ -127,25 +127,33 @@ public abstract class Dialog {
 						if (GUILayout.Button (texts [Dialog.TextType.YesActionButtonText])) {
 								YesAction ();
 								// Returns straight after the handler, so at most one action runs
-								// per GUI pass.
+								// per GUI pass; the area is closed and the alignment put back first.
+								GUILayout.EndArea ();
+								skin.label.alignment = old;
 								return;
 						}
 				}
 				if (texts [Dialog.TextType.NoActionButtonText] != null) {
 						if (GUILayout.Button (texts [Dialog.TextType.NoActionButtonText])) {
 								NoAction ();
+								GUILayout.EndArea ();
+								skin.label.alignment = old;
 								return;
 						}
 				}
 				if (texts [Dialog.TextType.AnotherActionButtonText] != null) {
 						if (GUILayout.Button (texts [Dialog.TextType.AnotherActionButtonText])) {
 								AnotherAction ();
+								GUILayout.EndArea ();
+								skin.label.alignment = old;
 								return;
 						}
 				}
 				if (texts [Dialog.TextType.LeaveActionButtonText] != null) {
 						if (GUILayout.Button (texts [Dialog.TextType.LeaveActionButtonText])) {
 								LeaveAction ();
+								GUILayout.EndArea ();
+								skin.label.alignment = old;
 								return;
 						}
 				}

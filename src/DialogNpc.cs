@@ -78,9 +78,11 @@ class DialogNpc : InteractiveNpc {
 	        int dialogId = FindQuestDialog(unit, other);
             if (dialogId == -1)
             {
-                // If neither search finds a dialog, -1 is passed to the loader.
                 dialogId = FindAccessibleDialog(unit, other);
             }
+            // If neither search finds a dialog, nothing opens.
+            if (dialogId == -1)
+                return;
             Dialog dialog = DialogLoader.LoadDialog(dialogId);
          
             dialog.Talker = unit;

@@ -31,11 +31,14 @@ public class Dialog_7 : Dialog
 				else
 						this.texts [Dialog.TextType.Text] = "Neřuš mě. Hledám svoji známou.";
 				// The hand-over buttons appear only while the pendant is held and the player has
-				// neither refused nor handed it over.
+				// neither refused nor handed it over; otherwise they are cleared.
 				if (!failed && player.GetPlayerInventory ().HasItemByName (itemId) && !completed) {
 						this.texts [Dialog.TextType.YesActionButtonText] = "Dám ti ho.";
 						this.texts [Dialog.TextType.NoActionButtonText] = "Ne. Já ho nalezl, já si ho nechám.";
 						this.texts [Dialog.TextType.Text] = "Tys našel Adianin náhrdelník? Prosím, dal bys mi ho? Samozřejmě ti dám drobné nálezné.";
+				} else {
+						this.texts [Dialog.TextType.YesActionButtonText] = null;
+						this.texts [Dialog.TextType.NoActionButtonText] = null;
 				}
 				// A refusal overrides every other main text.
 				if (failed)
@@ -71,6 +74,12 @@ public class Dialog_7 : Dialog
 				// The item's slot is looked up by id and the InteractiveItem under that locator is
 				// destroyed.
 				int id = player.GetPlayerInventory ().FindItemByName (itemId);
+				// A pendant dropped while the dialog is open can't be handed over; the texts are
+				// filled again without the hand-over buttons.
+				if (id == -1) {
+						OnOpen ();
+						return;
+				}
 				GameObject.Destroy (player.GetPlayerInventory ().GetLocator (id).GetComponentInChildren<InteractiveItem> ().gameObject);
 				player.money += 1000;
 				GameGui.DisplayText ("Získáno 1000 šroťáků.", 10f);

@@ -19,7 +19,8 @@ public class EventDialogDisplayer : MonoBehaviour {
         // met.
         if (Vector3.Distance(focus.position, gameObject.transform.position) <= dialog.dialogCloseRange && dialog.RequirementsMet())
         {
-            GUI.Label(new Rect(0, 0, Screen.width, 80), dialog.GetText(Time.deltaTime), skin.label);
+            // OnGUI can run several times a frame; the text's time moves on only on the repaint.
+            GUI.Label(new Rect(0, 0, Screen.width, 80), dialog.GetText(Event.current.type == EventType.Repaint ? Time.deltaTime : 0), skin.label);
         }
     }
 }

@@ -36,7 +36,8 @@ public static class Extensions
         // With no children, an empty array stands in so the length sum below never meets null.
         if (comp.transform.childCount > 0)
         {
-            childcomponents = comp.GetComponentsInChildren<T>();
+            // GetComponentsInChildren includes the object itself, whose components are already in.
+            childcomponents = System.Array.FindAll(comp.GetComponentsInChildren<T>(), c => c.gameObject != comp.gameObject);
         }
         else
             childcomponents = new T[0];

@@ -29,11 +29,10 @@ public class FreeMovement : MonoBehaviour
         p = p + (Input.GetKey(KeyCode.A) ? 1.0f : 0.0f) * -Vector3.right;
         p = p + (Input.GetKey(KeyCode.Space) ? 1.0f : 0.0f) * Vector3.up;
         p =  p + (Input.GetKey(KeyCode.LeftShift) ? 1.0f : 0.0f) * -Vector3.up;
-        // Without a rigidbody the move is p units per physics step, ignoring speed; with one it is
-        // p * speed in local space.
+        // The move is p * speed per physics step in local space, with or without a rigidbody.
         if (transform.rigidbody == null)
         {
-            transform.Translate(p);
+            transform.Translate(p * speed);
         }
         else
         {

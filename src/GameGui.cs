@@ -74,9 +74,10 @@ public class GameGui : MonoBehaviour {
                 for(int i = 0; i < stringDing.Count; i++)
                 {
                     GUI.Label(new Rect(0, 50*i, Screen.width, 50), stringDing[i], GUI.skin.label);
-                    // Timers count down per OnGUI call, which can run several times a frame, so
-                    // messages may expire sooner than their time.
-                    stringTimes[i] -= Time.deltaTime;
+                    // OnGUI can run several times a frame, so timers count down only on the
+                    // repaint.
+                    if (Event.current.type == EventType.Repaint)
+                        stringTimes[i] -= Time.deltaTime;
                     if (stringTimes[i] < 0)
                     {
                         // Removing at i shifts the next entry into i, and it skips one frame's
@@ -105,7 +106,8 @@ public class GameGui : MonoBehaviour {
             {
                 string message = questDing[i].IsFailed() ? " failed!" : " completed!";
                 GUI.Label(new Rect(0, Screen.height/8 + 50 * i, Screen.width, 50), questDing[i].Name + message);
-                questTimes[i] -= Time.deltaTime;
+                if (Event.current.type == EventType.Repaint)
+                    questTimes[i] -= Time.deltaTime;
                 if (questTimes[i] < 0)
                 {
                     questTimes.RemoveAt(i);

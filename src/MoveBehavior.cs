@@ -36,7 +36,7 @@ public class MoveBehavior : LeafBehavior
 
         // check if point is reachable here
         // if not choose new destination
-        if (!npcController.CanReachPoint(realDest))
+        if (!npcController.CanReachPoint(dest))
         {
             if (this.GetVariable<bool>("debug"))
                 Debug.Log("Point not reachable!!!");
@@ -48,7 +48,7 @@ public class MoveBehavior : LeafBehavior
         else
         {
             if (this.GetVariable<bool>("debug"))
-                Debug.Log("Point Reachable : " + realDest);
+                Debug.Log("Point Reachable : " + dest);
         }
             realDest = npcController.GetRealDestination();
 

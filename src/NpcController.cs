@@ -147,6 +147,11 @@ public class NpcController : MonoBehaviour {
 		animator.SetBool("Attack", false);
 	}
 
+	// The dummy carrying the agent goes with the controller.
+	void OnDestroy () {
+		Destroy (dummyAgent);
+	}
+
 	void Start () {
 		CreateDummy();
 		if (behavior == null) {

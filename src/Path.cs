@@ -22,13 +22,13 @@ public class Path : MonoBehaviour {
 			return null;
 		}
 		// index goes past either end after the post-increment or decrement, so it is pulled back
-		// and the direction flips.
+		// to the point before that end and the direction flips.
 		if (index == path.Count) {
-			index--;
+			index = System.Math.Max (index - 2, 0);
 			asc = false;
 		}
 		if (index == -1) {
-			index++;
+			index = System.Math.Min (index + 2, path.Count - 1);
 			asc = true;
 		}
 

@@ -19,7 +19,7 @@ public abstract class PickUpQuest : Quest {
 
     private void ProcessPickUp(Unit instigator, Item item)
     {
-        Debug.Log(((int)item.nameId == itemId));
+        Debug.Log((item != null && (int)item.nameId == itemId));
         // idsPicked stops one item instance counting twice when it is dropped and picked up again.
         if (instigator as Player && item != null && (int)item.nameId == itemId  && !idsPicked.Contains(item.GetId()))
         {

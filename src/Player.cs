@@ -146,8 +146,8 @@ public class Player : Unit {
 		if (legs == null || arms == null || battery == null) {
 			Debug.LogError("player has no legs or arms or battery");
 		}
-		// At start each part is already the current part, so these calls mainly add its bonuses
-		// once onto the base stats. ChangeArms has no same-part check.
+		// At start each part is already the current part, so these calls leave the stats as set,
+		// which already count the parts. ChangeArms has no same-part check.
 		ChangeArms(arms);
 		ChangeLegs(legs);
 		ChangeBattery(battery);

@@ -37,9 +37,8 @@ public class PlayerCombat : MonoBehaviour
 
 	private bool IsEnemyInFront(Unit enemy) 
 	{
-		// This tests the angle between the two units' facing directions, not the direction to the
-		// enemy. It passes when the facings differ by 30 to 150 degrees.
-		if (Math.Abs(Vector3.Dot (enemy.transform.forward.normalized, player.transform.forward.normalized)) <= (Math.Sqrt (3) / 2)) 
+		// The direction to the enemy must lie within 30 degrees of the player's facing.
+		if (Vector3.Dot ((enemy.transform.position - player.transform.position).normalized, player.transform.forward.normalized) >= (Math.Sqrt (3) / 2)) 
 		{
 			return true;
 		}
@@ -148,10 +147,9 @@ public class PlayerCombat : MonoBehaviour
 	/// </summary>
 	public void SetWeak(float time) 
 	{
-		// Damage is dealt using the previous state before advancing, so the first weak hit after
-		// Ready does nothing. The combo count then selects Weak, Weak2 or Weak3.
-		DoDamage(GetEnemies());
+		// The combo count selects Weak, Weak2 or Weak3, and the hit is dealt in that state.
 		state = CombatStates.Weak + weakComboCount - 1;
+		DoDamage(GetEnemies());
 		weakComboCount++;
 		//	increase the weak counter, if the counter is < 3, can continue to the next phase.
 	}

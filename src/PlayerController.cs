@@ -21,6 +21,8 @@ public class PlayerController : MonoBehaviour {
     private float jumpStartTime;
     private Vector3 jumpForward;
     private bool jumping = false;
+    // A Space press seen in Update, kept for the next physics step.
+    private bool jumpPressed = false;
     private CharacterController controller;
     private Animator animator;
     private Player player;
@@ -41,6 +43,10 @@ public class PlayerController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            jumpPressed = true;
+        }
         if (Input.GetKeyDown(KeyCode.F12))
         {
             // The counter grows with each press, so shots are saved as 1_sc.jpg, 2_sc.jpg and so
@@ -87,9 +93,9 @@ public class PlayerController : MonoBehaviour {
                 {
                     player.GetDynamoWithDiscount().SetAnimationSpeed(4);
                 }
-                // While no tap has been recorded (buttonPressed is 0), no energy is added. After
-                // that, each tap adds the seconds since the previous tap, so 0.2 s between taps
-                // adds 0.2.
+                // While no tap of this session has been recorded (buttonPressed is 0), no energy is
+                // added. After that, each tap adds the seconds since the previous tap, so 0.2 s
+                // between taps adds 0.2.
                 if(buttonPressed != 0)
                 {
                     player.AddEnergy(timeE - buttonPressed);
@@ -119,6 +125,8 @@ public class PlayerController : MonoBehaviour {
                     player.GetDynamoWithDiscount().AnimateHorsePower();
                     // This blocks OldMove until cranking stops.
                     stopMovement = true;
+                    // Each cranking session starts with no tap recorded.
+                    buttonPressed = 0;
                     return;
                 }
             }
@@ -277,6 +285,7 @@ public class PlayerController : MonoBehaviour {
         {
             OldMove();
         }
+        jumpPressed = false;
     }
 
     /// <summary>
@@ -301,12 +310,14 @@ public class PlayerController : MonoBehaviour {
         float gravity = Physics.gravity.y * Time.deltaTime;
         Vector3 theMove = new Vector3(horizontalMovement, 0, verticalMovement);
 
-        if(Input.GetKeyDown(KeyCode.Space) && controller.isGrounded)
+        if(jumpPressed && controller.isGrounded)
         {
             jumping = jumping ? false : true;
             v0 = theMove.magnitude;
             jumpStartTime = Time.time;
-            jumpForward = player.gameObject.transform.forward;
+            // The facing at takeoff in the player's own axes, since the move below is turned by
+            // TransformDirection and the player doesn't turn in the air.
+            jumpForward = Vector3.forward;
         }
 
         if(jumping)
@@ -316,10 +327,10 @@ public class PlayerController : MonoBehaviour {
             // With jumpSpeed 10 and dt 0.02 the rise is 0.2 at takeoff and 0.151 at t = 0.1. It
             // turns negative near t = 0.2.
             gravity = jumpSpeed * Time.deltaTime - 4.905f * t * t;
-            // Forward momentum comes from the walking speed captured at takeoff, applied along the
-            // facing at takeoff.
-            turn += jumpForward.x * v0 * Time.deltaTime;
-            verticalMovement += jumpForward.z * v0 * Time.deltaTime;
+            // Forward momentum comes from the walking step captured at takeoff (already scaled by
+            // the frame time), applied along the facing at takeoff.
+            turn += jumpForward.x * v0;
+            verticalMovement += jumpForward.z * v0;
             controller.Move(transform.TransformDirection(new Vector3(turn, gravity, verticalMovement)));
             animator.SetBool("Jumping", jumping);
 

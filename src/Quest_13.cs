@@ -47,8 +47,8 @@ public class Quest_13 : Quest
 	{
 		if (interactive == redButton)
 		{
-			// Each press adds another subscription, so repeated presses make the countdown run
-			// faster.
+			// Any earlier subscription is removed first, so repeated presses keep one countdown.
+			EventDispatcher.OnSecondElapsed -= PutDownTheFire;
 			EventDispatcher.OnSecondElapsed += PutDownTheFire;
 			GameGui.DisplayText("Spuštěno hašení vody. Voda dojde za 1 minutu!");
 		}

@@ -49,10 +49,9 @@ public class RocketController : MonoBehaviour
 
         Vector3 vec = new Vector3();
         vec.y += gameObject.transform.position.y + dtime * currentSpeed;
-        // The integer Random.Range excludes its upper bound, so this yields -1 or 0, giving a
-        // drift of -0.125 or 0.
-        vec.x += gameObject.transform.position.x + Random.Range(-1, 1) / 8f;
-        vec.z += gameObject.transform.position.z + Random.Range(-1, 1) / 8f;
+        // The float Random.Range gives a jitter between -0.125 and 0.125 either way.
+        vec.x += gameObject.transform.position.x + Random.Range(-1f, 1f) / 8f;
+        vec.z += gameObject.transform.position.z + Random.Range(-1f, 1f) / 8f;
 
         gameObject.transform.position = vec; 
     }
@@ -76,7 +75,8 @@ public class RocketController : MonoBehaviour
     {
         // SetTrespasser must have been called before the dive starts, or trespasser is null here.
         orientation = trespasser.gameObject.transform.position - gameObject.transform.position;
-        transform.Rotate(Vector3.Cross(downVector, orientation.normalized), - Mathf.Acos(Vector3.Dot(-downVector, orientation.normalized)));
+        // The rocket's up axis is turned onto the aim, from its upright pose, by the angle in degrees.
+        transform.rotation = Quaternion.AngleAxis(- Mathf.Acos(Vector3.Dot(-downVector, orientation.normalized)) * Mathf.Rad2Deg, Vector3.Cross(downVector, orientation.normalized));
     }
 
     public void SetTrespasser(GameObject target)

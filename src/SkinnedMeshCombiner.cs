@@ -49,9 +49,11 @@ public class SkinnedMeshCombiner : MonoBehaviour
 				boneList.Add (bone);
 			
 			//If this sub mesh has a texture add it to the texture2D array so we can pack it later
-			
+			// (a blank one stands in for a missing texture, so each mesh keeps its own atlas rect)
 			if (smr.renderer.material.mainTexture != null) {
 				textureList.Add (smr.renderer.material.mainTexture as Texture2D);
+			} else {
+				textureList.Add (new Texture2D (1, 1));
 			}
 
 			

@@ -24,8 +24,12 @@ public class SplatTest : MonoBehaviour
             for (int ii = 0; ii < splatprots.Length; ii++)
             {
                 Texture2D texture = splatprots[ii].normalMap;
-                BinaryWriter binWriter = new BinaryWriter(File.Open( "splatmap_" + ii +".png", FileMode.Create));
+                // A layer without a normal map has nothing to write.
+                if (texture == null)
+                    continue;
+                // Encoded before the file is opened, so a failed encoding leaves no file open.
                 byte[] bytes = texture.EncodeToPNG();
+                BinaryWriter binWriter = new BinaryWriter(File.Open( "splatmap_" + ii +".png", FileMode.Create));
                 binWriter.Write(bytes);
                 binWriter.Close();
             }

@@ -76,7 +76,7 @@ public class ThirdPersonCameraController : MonoBehaviour
 			{
 				// Yaw eases back to zero over 0.5 s, e.g. 60 degrees becomes 30 after 0.25 s.
 				axes.yaw = (1 - ((Time.time - startTime) / (0.5f)) )  * prevYaw;
-				if (1 - (Time.time - startTime) < 0)
+				if (1 - ((Time.time - startTime) / (0.5f)) < 0)
 				{
 					axes.yaw = 0;
 				}
@@ -101,9 +101,8 @@ public class ThirdPersonCameraController : MonoBehaviour
 		}
 		else
 		{
-			// Uses the followed object's world position as a direction, which depends on where it
-			// sits relative to the origin.
-			direction = followedObject.position.normalized * realDist;
+			// Stays behind the followed object along the world's back direction.
+			direction = -Vector3.forward * realDist;
 		}
 
 		
@@ -188,8 +187,8 @@ public class ThirdPersonCameraController : MonoBehaviour
 				mostLikelyCollider = followedObject.GetComponentInChildren<Collider>();
 			}
 			
-			// Throws if the followed object has no collider and no parent.
-			if (mostLikelyCollider == null)
+			// A scene root without a collider has no parent to search.
+			if (mostLikelyCollider == null && followedObject.parent != null)
 			{
 				mostLikelyCollider = followedObject.parent.GetComponentInChildren<Collider>();
 			}

@@ -100,7 +100,8 @@ public class Unit : MonoBehaviour {
         EventDispatcher.EventKill(killer, this);
         this.dead = true;
         
-        Invoke("Destroy", 20);
+        // Scheduled on the object, since destroying this component below would cancel an Invoke.
+        Destroy(gameObject, 20);
         OnDeath(killer);
         Destroy(this);
     }

@@ -95,6 +95,9 @@ public class HazardTests : WorldTest
         Assert.True(Until(() => Find("Rocket(Clone)") != null, 5.1f));
         Transform rocket = Find("Rocket(Clone)").transform;
         Assert.True(Until(() => rocket.position.y > 100, 3));
+        Assert.True(Until(() => rocket.position.y < 90, 3));
+        // diving, its nose (up axis) points at the player
+        Assert.True(Vector3.Dot(rocket.rotation * Vector3.up, (player.transform.position - rocket.position).normalized) > 0.99f);
         Assert.True(Until(() => rocket.position.y < 40, 3));
         Host.Move("Player", NearFence + new Vector3(20, 0, 0));
         Assert.True(Until(() => Find("Explosion(Clone)") != null, 3));
@@ -137,6 +140,14 @@ public class CameraTests : WorldTest
         Assert.True(zoomedIn < before - 0.5f, before + " -> " + zoomedIn);
         Host.Axis("Mouse ScrollWheel", -2, 1);
         Assert.True(Distance > zoomedIn + 1, zoomedIn + " -> " + Distance);
+
+        // a left drag turns the view; a right hold later than half a second after it brings it back to 0, not past
+        ThirdPersonCameraController camera = Get<ThirdPersonCameraController>("Main Camera");
+        Host.Run("hold Mouse0+Mouse X=1 0.2");
+        Assert.Equal(-10, camera.axes.yaw, 1);
+        Host.Wait(0.6f);
+        Host.Hold(0.1f, KeyCode.Mouse1);
+        Assert.Equal(0, camera.axes.yaw);
     }
 
     [Fact]

@@ -54,6 +54,8 @@ public class InteractionCombatTests : SceneTest
         Assert.Empty(used);
         Host.Press(KeyCode.Mouse1);
         Assert.Equal(new[] { "Player Axe" }, used);
+        // the outlined renderers of an object with children hold its own once
+        Assert.Single(Find("Journal").transform.GetComponentsSelfAndChildren<Renderer>(), r => r.gameObject == Find("Journal"));
     }
 
     [Fact]
@@ -246,26 +248,26 @@ public class InteractionCombatTests : SceneTest
     }
 
     [Fact]
-    public void WeakComboHitsFromTheSecondClickOnlyAcrossTheFacingAndAddsFifteenAStep()
+    public void WeakComboHitsFromTheFirstClickOnlyWhatIsAheadAndAddsFifteenAStep()
     {
         LoadMain();
-        ToVillage();
+        PlayerAt(0, 64.5f);               // the Elder 2.5 m to the south, facing north at the player
         NPC elder = Get<NPC>("Elder");
         Clicks(3);
         Assert.Equal(100, elder.Health);
         Host.Press(KeyCode.H);
-        T("Player").rotation = Quaternion.Euler(0, 180, 0);
+        T("Player").rotation = Quaternion.Euler(0, 90, 0);
         Clicks(2);
-        Assert.Equal(100, elder.Health);
+        Assert.Equal(100, elder.Health);  // the Elder is to the side
         Clicks(1);
         Assert.Equal(40, elder.Health);   // the third reaches every unit: (3-1)*15+30
         Clicks(1);
         Assert.Equal(40, elder.Health);   // the chain ends after three
         UntilReady();
-        T("Player").rotation = Quaternion.Euler(0, 90, 0);
+        T("Player").rotation = Quaternion.Euler(0, 180, 0);
         Clicks(1);
-        Assert.Equal(40, elder.Health);
+        Assert.Equal(10, elder.Health);   // straight ahead: 30 from the first click
         Clicks(1);
-        Assert.Equal(-5, elder.Health);   // (2-1)*15+30, once
+        Assert.Equal(-35, elder.Health);  // (2-1)*15+30
     }
 }

@@ -94,6 +94,7 @@ public class StoryTests : StoryTest
         Assert.Contains(GUI.Drawn, text => text == "Rychle, hněte sebou!");
         Pick("RedButton");
         Assert.Contains("Spuštěno hašení vody. Voda dojde za 1 minutu!", GUI.Drawn);
+        Pick("RedButton");
         Go(80, 200);
         Pick("Kohoutek");
         Host.Wait(7);
@@ -124,11 +125,16 @@ public class DialogTests : StoryTest
 {
     private static bool Shows(string start) { return GUI.Drawn.Any(text => text.StartsWith(start)); }
 
+    private bool NoException { get { return !log.Any(line => line.StartsWith("Exception")); } }
+
     [Fact]
     public void DialogsOpenActAndCloseAtTheirOwnRange()
     {
+        GUIStyle label = Get<GameGui>("Player").skin.label;
+        TextAnchor alignment = label.alignment;
         Talk("Greeter", "Zatim.");
         Assert.False(Shows("Ahoj vitej"));
+        Assert.Equal(alignment, label.alignment);
         Talk("Scout", "Ano.");
         Assert.True(Player.QuestLog.HasQuest((int)Names.QIds.KILL_SKRIN_QUEST));
         Talk("Scout");
@@ -169,6 +175,24 @@ public class DialogTests : StoryTest
         Assert.True(Player.QuestLog.HasQuest(9));
         Talk("Elder");
         Assert.False(Shows("Naštěstí žije."));
+        Assert.True(NoException);
+    }
+
+    [Fact]
+    public void MotherTakesThePendantOnlyWhileItIsHeld()
+    {
+        Go(5, 140);
+        Pick("Pendant");
+        Talk("Mother");
+        Pick("Pendant");                  // dropped while she asks for it
+        Host.Click("Dám ti ho.");
+        Assert.True(NoException);
+        Assert.Equal(0, Player.money);
+        Assert.DoesNotContain("[Dám ti ho.]", GUI.Drawn);
+        Pick("Pendant");
+        Talk("Mother", "Dám ti ho.");
+        Assert.Equal(1000, Player.money);
+        Assert.False(Player.GetPlayerInventory().HasItemByName(Names.ItemIds.PENDANT));
     }
 
     [Fact]
@@ -295,8 +319,7 @@ public class NpcBehaviourTests : StoryTest
         Host.Wait(16);
         Assert.NotEqual(chicken, Find("Chicken").transform.position);
         string[] waypoints = log.Where(line => line.StartsWith("Path index")).Select(line => line.Substring(13)).ToArray();
-        Assert.Equal(new[] { "0", "1", "2" }, waypoints.Take(3));
-        Assert.Contains("1", waypoints.Skip(3));
+        Assert.Equal(new[] { "0", "1", "2", "1" }, waypoints.Take(4));
         Go(0, 120);
         Host.Wait(8);
         Assert.True((Find("LakeWolf1").transform.position - Player.transform.position).magnitude < 5);

@@ -76,6 +76,20 @@ public class TreeLibraryTests : SceneTest
     }
 
     [Fact]
+    public void MoveBehaviorTurnsAwayFromAnUnreachableDestinationAtItsFirstCheck()
+    {
+        LoadMain();
+        Host.Wait(0.1f);
+        MoveBehavior move = new MoveBehavior();
+        move.SetParent(new Board());
+        move.SetVariable("unit", Get<NPC>("Tester"));
+        move.SetVariable("debug", true);
+        move.SetVariable("destination", new Vector3(5000, 0, 0)); // off the navmesh
+        for (int i = 0; i < 6; i++) move.Run();
+        Assert.True(Logged("Point not reachable!!!"));
+    }
+
+    [Fact]
     public void CompositesResumeAtTheRunningChildAndStartOverWhenDone()
     {
         Script a = new Script(Success), b = new Script(Running, Success, Failure, Running), c = new Script(Success);
@@ -191,6 +205,28 @@ public class SkinAndSplatTests : SceneTest
     }
 }
 
+/// <summary>Job 16's tools where a layer has no normal map and a mesh no texture.</summary>
+public class SkinAndSplatGapTests : SceneTest
+{
+    [Fact]
+    public void ALayerWithoutANormalMapIsSkippedAndAMeshWithoutATextureKeepsItsOwnRect()
+    {
+        Engine.LoadScene("main");         // the splat maps are written at Awake, the robot is combined at the first frame's Start
+        File.Delete("splatmap_1.png");
+        Terrain terrain = Get<Terrain>("Terrain");
+        terrain.terrainData.splatPrototypes[0].normalMap = null;
+        terrain.gameObject.AddComponent<SplatTest>();
+        Assert.True(File.Exists("splatmap_1.png"));
+
+        Get<SkinnedMeshRenderer>("RobotHead").sharedMaterial.mainTexture = null;
+        Host.Wait(0.1f);
+        SkinnedMeshRenderer combined = Assert.Single(Find("Robot").GetComponentsInChildren<SkinnedMeshRenderer>());
+        // the body's 2x2 texture and a 1x1 blank for the head, side by side: the head's uvs lie in the last third
+        Assert.All(combined.sharedMesh.uv.Take(4), p => Assert.InRange(p.x, 0, 2f / 3 + 1e-4f));
+        Assert.All(combined.sharedMesh.uv.Skip(4), p => Assert.InRange(p.x, 2f / 3 - 1e-4f, 1.0001f));
+    }
+}
+
 /// <summary>Units: damage, a single death and what an NPC leaves behind.</summary>
 public class UnitDeathTests : SceneTest
 {
@@ -210,8 +246,10 @@ public class UnitDeathTests : SceneTest
         Assert.Equal(0, wolf.Health);
         Assert.Throws<UnitIsDeadException>(() => wolf.Heal(Player, 5));
 
+        int agents = Object.FindObjectsOfType<NavMeshAgent>().Length;
         Host.Wait(0.1f);
         Assert.Null(Find("Wolf1").GetComponent<NPC>());
+        Assert.Equal(agents - 1, Object.FindObjectsOfType<NavMeshAgent>().Length); // its walking dummy goes with its controller
         foreach (Item item in items)
         {
             Assert.True(item.gameObject.activeInHierarchy);
@@ -219,5 +257,8 @@ public class UnitDeathTests : SceneTest
             Assert.Equal(2, TreeLibraryTests.Flat(p, at), 3);
             Assert.Equal(at.y, p.y);
         }
+        Host.Wait(20);
+        Assert.Null(Find("Wolf1"));      // the body is removed 20 s after the kill
+        Assert.All(items, item => Assert.True(item.gameObject.activeInHierarchy));
     }
 }

@@ -67,8 +67,9 @@ public class WalkingJournalTests : SceneTest
         Host.Wait(0.5f);
         Assert.Equal(Vector3.zero, At("Player"));
         Assert.False(Get<CharacterController>("Player").enabled);
-        Assert.Equal(5, At("FreeObject").z, 1);
+        Assert.Equal(45, At("FreeObject").z, 1);   // speed 5 a step for 10 steps
         Assert.InRange(Vector3.Distance(At("Main Camera"), At("FreeObject")), 4, 5.5f);
+        Assert.True(At("Main Camera").z < At("FreeObject").z - 4, "camera not behind the free object");
         Assert.Equal(flyer.z + 10, At("DebugFlyer").z, 1);
 
         Host.Press(KeyCode.F6);
@@ -76,7 +77,7 @@ public class WalkingJournalTests : SceneTest
         Host.Wait(0.5f);
         Assert.True(Get<CharacterController>("Player").enabled);
         Assert.Equal(-8, At("Player").z, 1);
-        Assert.Equal(5, At("FreeObject").z, 1);
+        Assert.Equal(45, At("FreeObject").z, 1);
         Assert.InRange(Vector3.Distance(At("Main Camera"), At("Player")), 4, 5.5f);
     }
 
@@ -105,6 +106,12 @@ public class WalkingJournalTests : SceneTest
         Assert.False(Shown("DynamoWheel"));
         Host.Hold(0.5f, KeyCode.W);
         Assert.Equal(4, At("Player").z, 1);
+
+        // a new session's first tap only starts the count
+        Host.Press(KeyCode.F);
+        energy = Player.Energy;
+        Host.Press(KeyCode.E);
+        Assert.Equal(energy, Player.Energy);
     }
 
     [Fact]

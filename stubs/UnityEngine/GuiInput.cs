@@ -99,6 +99,15 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption { }
 
+    /// <summary>The GUI event being handled; OnGUI runs once a frame here, as the repaint.</summary>
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
+    public enum EventType { Repaint }
+
     public static class GUI
     {
         private static readonly GUISkin defaultSkin = new GUISkin();

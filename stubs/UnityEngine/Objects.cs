@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { Engine.Destroy(o); }
 
+        public static void Destroy(Object o, float t) { Engine.delayedDestroy.Add((o, Time.time + t)); }
+
         public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -447,6 +449,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         private static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly List<(Object target, float time)> delayedDestroy = new List<(Object, float)>();
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static bool loading;
@@ -478,6 +481,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             pendingDestroy.Clear();
+            delayedDestroy.Clear();
             Physics.Reset();
             Random.InitState(0);
             LoadedScene = name;
@@ -533,8 +537,15 @@ namespace UnityEngine
 
             RunCoroutines(true);
 
-            foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o);
-            pendingDestroy.Clear();
+            foreach (var delayed in delayedDestroy.ToArray())
+                if (delayed.time <= Time.time + 1e-4f && delayedDestroy.Remove(delayed)) Destroy(delayed.target);
+            // an OnDestroy may destroy more, which goes in the same frame
+            while (pendingDestroy.Count > 0)
+            {
+                Object[] batch = pendingDestroy.ToArray();
+                pendingDestroy.Clear();
+                foreach (Object o in batch) DestroyNow(o);
+            }
 
             Input.EndFrame();
             if (pendingLevel != null)
@@ -721,6 +732,7 @@ namespace UnityEngine
             {
                 StopAll(mb);
                 if (mb.awakened && mb.isEnabled && Alive(mb)) Send(mb, "OnDisable");
+                if (mb.awakened) Send(mb, "OnDestroy");
             }
             component.destroyed = true;
             component.go.components.Remove(component);
