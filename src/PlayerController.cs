@@ -315,9 +315,7 @@ public class PlayerController : MonoBehaviour {
             jumping = jumping ? false : true;
             v0 = theMove.magnitude;
             jumpStartTime = Time.time;
-            // The facing at takeoff in the player's own axes, since the move below is turned by
-            // TransformDirection and the player doesn't turn in the air.
-            jumpForward = Vector3.forward;
+            jumpForward = player.gameObject.transform.forward;
         }
 
         if(jumping)
@@ -327,11 +325,9 @@ public class PlayerController : MonoBehaviour {
             // With jumpSpeed 10 and dt 0.02 the rise is 0.2 at takeoff and 0.151 at t = 0.1. It
             // turns negative near t = 0.2.
             gravity = jumpSpeed * Time.deltaTime - 4.905f * t * t;
-            // Forward momentum comes from the walking step captured at takeoff (already scaled by
-            // the frame time), applied along the facing at takeoff.
-            turn += jumpForward.x * v0;
-            verticalMovement += jumpForward.z * v0;
-            controller.Move(transform.TransformDirection(new Vector3(turn, gravity, verticalMovement)));
+            // Forward momentum is the walking step captured at takeoff (already scaled by the frame
+            // time) along the world facing at takeoff, so it is added after the turn into world space.
+            controller.Move(transform.TransformDirection(new Vector3(turn, gravity, verticalMovement)) + jumpForward * v0);
             animator.SetBool("Jumping", jumping);
 
             // t != 0 keeps the jump from ending on its takeoff step, while still grounded.

@@ -117,11 +117,6 @@ public class Unit : MonoBehaviour {
         Health = 0;
     }
 
-    private void Destroy()
-    {
-        Destroy(gameObject);
-    }
-
     protected virtual void OnDeath(Unit killer)
     {
         //just a stub

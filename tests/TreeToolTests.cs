@@ -203,11 +203,7 @@ public class SkinAndSplatTests : SceneTest
         Assert.True(boxes[0].max.x <= boxes[1].min.x || boxes[1].max.x <= boxes[0].min.x
             || boxes[0].max.y <= boxes[1].min.y || boxes[1].max.y <= boxes[0].min.y, "the two textures' uvs overlap");
     }
-}
 
-/// <summary>Job 16's tools where a layer has no normal map and a mesh no texture.</summary>
-public class SkinAndSplatGapTests : SceneTest
-{
     [Fact]
     public void ALayerWithoutANormalMapIsSkippedAndAMeshWithoutATextureKeepsItsOwnRect()
     {
