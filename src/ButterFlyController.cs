@@ -15,8 +15,8 @@ public class ButterFlyController : MonoBehaviour {
 	public static float dodge = 2.5f;
 
 	int timer;
-	int state1;
-	int state2;
+	int moveState;
+	int climbState;
 	Terrain terrain;
 
 	// Use this for initialization
@@ -45,21 +45,21 @@ public class ButterFlyController : MonoBehaviour {
 		Debug.Log ("Ja tu ted koliduju");
 		// A hit while already dodging only extends the dodge, so the turn direction stays the same
 		// and the butterfly does not jitter between left and right.
-		if (state1 == 4 || state1 == 5) {
+		if (moveState == 4 || moveState == 5) {
 			timer = 4;
 		} else {
 			float rand = Random.value;
 			if (rand < 0.3f) {
-				state1 = 4;
+				moveState = 4;
 			} else {
-				state1 = 5;
+				moveState = 5;
 			}
 			timer = 5;
 		}
 	}
 
 	void makeAMove () {
-		switch (state1) {
+		switch (moveState) {
 		case 0:
 			break;
 		case 1:
@@ -84,7 +84,7 @@ public class ButterFlyController : MonoBehaviour {
 			transform.Rotate (0, -dodge, 0);
 			break;
 		}
-		switch (state2) {
+		switch (climbState) {
 		case 0:
 			break;
 		case 1:
@@ -101,17 +101,17 @@ public class ButterFlyController : MonoBehaviour {
 		// local to the terrain, so the terrain's own y is added. Outside the band the vertical
 		// move is forced back toward it.
 		if (transform.position.y < terrain.SampleHeight (transform.position) + terrain.transform.position.y + lowerBound) {
-			state2 = 1;
+			climbState = 1;
 		} else if (transform.position.y > terrain.SampleHeight (transform.position) + terrain.transform.position.y + upperBound) {
-			state2 = 2;
+			climbState = 2;
 		} else {
 			float rand = Random.value;
 			if (rand < 0.5) {
-				state2 = 0;
+				climbState = 0;
 			} else if (rand < 0.75) {
-				state2 = 1;
+				climbState = 1;
 			} else {
-				state2 = 2;
+				climbState = 2;
 			}
 		}
 		float rand1 = Random.value;
@@ -119,14 +119,14 @@ public class ButterFlyController : MonoBehaviour {
 		// straight run 20.
 		if (rand1 < 0.7f) {
 			if (rand1 < 0.15f) {
-				state1 = 2;
+				moveState = 2;
 				timer = 30;
 			} else {
-				state1 = 3;
+				moveState = 3;
 				timer = 30;
 			}
 		} else {
-			state1 = 1;
+			moveState = 1;
 			timer = 20;
 		}
 	}

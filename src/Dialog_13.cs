@@ -8,7 +8,7 @@ class Dialog_13 : Dialog
 	/// <summary>
 	/// Countdown in seconds until the next random line; the first line shows for about 3 seconds.
 	/// </summary>
-	private float lastTime = 3f;
+	private float timeToNextLine = 3f;
 	private string lastDialog = "Rychle, hněte sebou!";
 
 		/// <summary>
@@ -55,8 +55,8 @@ class Dialog_13 : Dialog
 		{
 			// With a delta time of 0.02 a new line is picked after about 150 calls, and the timer
 			// is reset to 3.
-			if (lastTime < 0f) {
-				lastTime = 3f;
+			if (timeToNextLine < 0f) {
+				timeToNextLine = 3f;
 
 				// Random.Range with integers excludes the upper bound, so only cases 0 to 2 come
 				// out of it.
@@ -76,7 +76,7 @@ class Dialog_13 : Dialog
 				}
 				
 			} else {
-				lastTime -= deltaTime;
+				timeToNextLine -= deltaTime;
 			}
 			return lastDialog;
 		}

@@ -14,7 +14,7 @@ public class EnemyNpcTree : Sequence {
 		// The patrol uses the same variable dictionary, so its destination and "unit" are shared
 		// with the combat nodes.
 		RandomWalk patrol = new RandomWalk(variables, circleRadius, slackDelay);
-		Sequence sequence1 = new Sequence ();
+		Sequence attackSequence = new Sequence ();
 		Sequence innerSequence = new Sequence ();
 
 		innerSequence.AddChild (new MoveBehavior ());
@@ -30,27 +30,27 @@ public class EnemyNpcTree : Sequence {
 
 
 
-		sequence1.AddChild (moveTo);
-		sequence1.AddChild (attack);
+		attackSequence.AddChild (moveTo);
+		attackSequence.AddChild (attack);
 
 		CheckForEnemies enemyCheck = new CheckForEnemies ();
 		// Enemy found: move into range and attack; otherwise wander.
-		ConditionalBehavior sequence2 = new ConditionalBehavior ();
-		sequence2.SetCondition (enemyCheck);
-		sequence2.SetChildren (sequence1, innerSequence);
+		ConditionalBehavior spottedBranch = new ConditionalBehavior ();
+		spottedBranch.SetCondition (enemyCheck);
+		spottedBranch.SetChildren (attackSequence, innerSequence);
 
 		// Already in combat: go home when too far from it, else keep moving into range and
 		// attacking.
-		ConditionalBehavior sequence3 = new ConditionalBehavior ();
-		sequence3.SetCondition (new ShouldEvade(evade ? 50f : float.MaxValue));
-		sequence3.SetChildren (innerSequence, sequence1);
+		ConditionalBehavior evadeBranch = new ConditionalBehavior ();
+		evadeBranch.SetCondition (new ShouldEvade(evade ? 50f : float.MaxValue));
+		evadeBranch.SetChildren (innerSequence, attackSequence);
 
 		// The top branch depends on whether "combat" has been set by any node.
-		ConditionalBehavior sequence4 = new ConditionalBehavior ();
-		sequence4.SetCondition (new ParameterSetCheck("combat"));
-		sequence4.SetChildren (sequence3, sequence2);
+		ConditionalBehavior combatBranch = new ConditionalBehavior ();
+		combatBranch.SetCondition (new ParameterSetCheck("combat"));
+		combatBranch.SetChildren (evadeBranch, spottedBranch);
 
-		AddChild (sequence4);
+		AddChild (combatBranch);
 
 	}
 

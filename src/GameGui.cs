@@ -7,16 +7,16 @@ public class GameGui : MonoBehaviour {
     /// Parallel lists: message i stays on screen for stringTimes[i] seconds; both must change
     /// together.
     /// </summary>
-    public static List<string> stringDing = new List<string>();
+    public static List<string> strings = new List<string>();
     public static List<float> stringTimes = new List<float>();
     public static void DisplayText(string text, float time)
     {
-        stringDing.Add(text);
+        strings.Add(text);
         stringTimes.Add(time);
     }
     public static void DisplayText(string text)
     {
-        stringDing.Add(text);
+        strings.Add(text);
         // Default display time is 4 seconds.
         stringTimes.Add(4);
     }
@@ -25,7 +25,7 @@ public class GameGui : MonoBehaviour {
     
     private PlayerInventory inventory;
     
-    private List<Quest> questDing = new List<Quest>();
+    private List<Quest> quests = new List<Quest>();
     private List<float> questTimes = new List<float>();
     /// <summary>
     /// Static, so the open dialog is shared by every GameGui instance.
@@ -63,7 +63,7 @@ public class GameGui : MonoBehaviour {
     /// </summary>
     private static void DisplayEvents()
     {      
-            if (stringDing.Count > 0)
+            if (strings.Count > 0)
             {
                 int curFSize = GUI.skin.label.fontSize;
                 TextAnchor curalign = GUI.skin.label.alignment;
@@ -71,9 +71,9 @@ public class GameGui : MonoBehaviour {
                 GUI.skin.label.fontSize = 18;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
-                for(int i = 0; i < stringDing.Count; i++)
+                for(int i = 0; i < strings.Count; i++)
                 {
-                    GUI.Label(new Rect(0, 50*i, Screen.width, 50), stringDing[i], GUI.skin.label);
+                    GUI.Label(new Rect(0, 50*i, Screen.width, 50), strings[i], GUI.skin.label);
                     // OnGUI can run several times a frame, so timers count down only on the
                     // repaint.
                     if (Event.current.type == EventType.Repaint)
@@ -83,7 +83,7 @@ public class GameGui : MonoBehaviour {
                         // Removing at i shifts the next entry into i, and it skips one frame's
                         // countdown.
                         stringTimes.RemoveAt(i);
-                        stringDing.RemoveAt(i);
+                        strings.RemoveAt(i);
                     }
                 }
 
@@ -94,7 +94,7 @@ public class GameGui : MonoBehaviour {
 
     private void DisplayCompletedQuests()
     {
-        if (questDing.Count > 0)
+        if (quests.Count > 0)
         {
             int curFSize = GUI.skin.label.fontSize;
             TextAnchor curalign = GUI.skin.label.alignment;
@@ -102,16 +102,16 @@ public class GameGui : MonoBehaviour {
             GUI.skin.label.fontSize = 30;
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
-            for (int i = 0; i < questDing.Count; i++)
+            for (int i = 0; i < quests.Count; i++)
             {
-                string message = questDing[i].IsFailed() ? " failed!" : " completed!";
-                GUI.Label(new Rect(0, Screen.height/8 + 50 * i, Screen.width, 50), questDing[i].Name + message);
+                string message = quests[i].IsFailed() ? " failed!" : " completed!";
+                GUI.Label(new Rect(0, Screen.height/8 + 50 * i, Screen.width, 50), quests[i].Name + message);
                 if (Event.current.type == EventType.Repaint)
                     questTimes[i] -= Time.deltaTime;
                 if (questTimes[i] < 0)
                 {
                     questTimes.RemoveAt(i);
-                    questDing.RemoveAt(i);
+                    quests.RemoveAt(i);
                 }
             }
 
@@ -122,7 +122,7 @@ public class GameGui : MonoBehaviour {
 
     public void OnQuestCompleted(Unit unit, Quest quest)
     {
-        questDing.Add(quest);
+        quests.Add(quest);
         // Quest results stay on screen for 20 seconds.
         questTimes.Add(20);
     }

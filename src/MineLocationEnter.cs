@@ -36,8 +36,8 @@ public class MineLocationEnter : MonoBehaviour {
     IEnumerator SlowlyDie(Unit u)
     {
         yield return new WaitForSeconds(0.7f);
-        GameObject ragdol = (GameObject) GameObject.Instantiate((u as Player).ragdollPrefab);
-        ragdol.transform.position = (u as Player).gameObject.transform.position;
+        GameObject ragdoll = (GameObject) GameObject.Instantiate((u as Player).ragdollPrefab);
+        ragdoll.transform.position = (u as Player).gameObject.transform.position;
 
         (u as Player).Die();
         if (GameObject.Find("Rusty_proper") != null)
@@ -49,9 +49,9 @@ public class MineLocationEnter : MonoBehaviour {
     /// <summary>
     /// Removes the explosion effect after 4 s.
     /// </summary>
-    IEnumerator DeleteExplosion(GameObject u)
+    IEnumerator DeleteExplosion(GameObject explosion)
     {
         yield return new WaitForSeconds(4.0f);
-        Destroy(u);
+        Destroy(explosion);
     }
 }

@@ -22,12 +22,12 @@ public class PathPatrolTree : ConditionalBehavior {
 
 		Sequence walker = new Sequence ();
 		SetNextWaypoint waypoint = new SetNextWaypoint ();
-		ConditionalBehavior innerSequence = new ConditionalBehavior ();
-		innerSequence.SetCondition (new ParamEqualCheck ("destreached", true));
+		ConditionalBehavior waypointBranch = new ConditionalBehavior ();
+		waypointBranch.SetCondition (new ParamEqualCheck ("destreached", true));
 		MoveBehavior move = new MoveBehavior ();
 		// A null second child is used for the case where the destination has not been reached yet.
-		innerSequence.SetChildren (waypoint, null);
-		walker.AddChild (innerSequence);
+		waypointBranch.SetChildren (waypoint, null);
+		walker.AddChild (waypointBranch);
 		walker.AddChild (move);
 
 		SetCondition (condition);

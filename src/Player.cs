@@ -39,7 +39,7 @@ public class Player : Unit {
 	public Transform handLocation;
 
 
-	DynamoPower dynamo300kwh;
+	DynamoPower dynamo;
 	Journal journal;
 	
 	public int money;
@@ -95,8 +95,8 @@ public class Player : Unit {
 		return journal;
 	}
 
-	public DynamoPower GetDynamoWithDiscount () {
-		return dynamo300kwh;
+	public DynamoPower GetDynamo () {
+		return dynamo;
 	}
 	
 	#endregion
@@ -123,7 +123,7 @@ public class Player : Unit {
 	void Awake(){
 		gui = GameObject.FindGameObjectWithTag("GUI").GetComponentInChildren<GUIInventory>();
 		inventory = GetComponent<PlayerInventory>();
-		dynamo300kwh = GameObject.Find("Dynamo").GetComponent<DynamoPower>();
+		dynamo = GameObject.Find("Dynamo").GetComponent<DynamoPower>();
 		journal = GameObject.Find("Journal").GetComponent<Journal>();
 		questLog = new QuestLog();
 		questLog.owner = this;
@@ -479,7 +479,7 @@ public class Player : Unit {
 	/// <param name="time">Time.</param>
 	public void AddEnergy (float time) 
 	{
-		float energyToAdd = GetDynamoWithDiscount().CollectGeneratedEnergy(time);
+		float energyToAdd = GetDynamo().CollectGeneratedEnergy(time);
 		Energy += energyToAdd;
 		if (Energy > MaxEnergy) {
 			Energy = MaxEnergy;

@@ -55,17 +55,17 @@ public class PlayerController : MonoBehaviour {
         }
         animator.SetBool("HoldingObject", holdingObject);
 
-        bool holdingF = Input.GetKeyDown(KeyCode.F);
+        bool pressedF = Input.GetKeyDown(KeyCode.F);
 
         // While cranking, this branch returns or ends before any movement, journal or combat input
         // is read.
-        if (player.GetDynamoWithDiscount().inUse)
+        if (player.GetDynamo().inUse)
         {
             // && binds tighter than ||. Cranking stops when F is pressed and energy is not low, or
             // whenever energy is full.
-            if(holdingF && !player.HasLowEnergy() || player.HasFullEnergy())
+            if(pressedF && !player.HasLowEnergy() || player.HasFullEnergy())
             {
-                player.GetDynamoWithDiscount().StopAnimating();
+                player.GetDynamo().StopAnimating();
                 // Clearing this lets OldMove run again on the next physics step.
                 stopMovement = false;
                 return;
@@ -79,19 +79,19 @@ public class PlayerController : MonoBehaviour {
             {
                 if (timeE - buttonPressed > 0.25f)
                 {
-                    player.GetDynamoWithDiscount().SetAnimationSpeed(1);
+                    player.GetDynamo().SetAnimationSpeed(1);
                 }
                 else if (timeE - buttonPressed > 0.18f)
                 {
-                    player.GetDynamoWithDiscount().SetAnimationSpeed(2);
+                    player.GetDynamo().SetAnimationSpeed(2);
                 }
                 else if(timeE - buttonPressed > 0.1f)
                 {
-                    player.GetDynamoWithDiscount().SetAnimationSpeed(3);
+                    player.GetDynamo().SetAnimationSpeed(3);
                 }
                 else if(timeE - buttonPressed > 0.0f)
                 {
-                    player.GetDynamoWithDiscount().SetAnimationSpeed(4);
+                    player.GetDynamo().SetAnimationSpeed(4);
                 }
                 // While no tap of this session has been recorded (buttonPressed is 0), no energy is
                 // added. After that, each tap adds the seconds since the previous tap, so 0.2 s
@@ -107,7 +107,7 @@ public class PlayerController : MonoBehaviour {
                 // With no tap for 0.3 s the crank animation stops.
                 if(timeE - buttonPressed > 0.3f)
                 {
-                    player.GetDynamoWithDiscount().SetAnimationSpeed(0);
+                    player.GetDynamo().SetAnimationSpeed(0);
                 }
             }
         }
@@ -116,13 +116,13 @@ public class PlayerController : MonoBehaviour {
             // Cranking cannot start mid-jump. Low energy starts it without F.
             if (!jumping)
             {
-                if (holdingF || player.HasLowEnergy())
+                if (pressedF || player.HasLowEnergy())
                 {
                     if (player.GetJournal().inUse)
                     {
                         player.GetJournal().CloseJournal();
                     }
-                    player.GetDynamoWithDiscount().AnimateHorsePower();
+                    player.GetDynamo().AnimateHorsePower();
                     // This blocks OldMove until cranking stops.
                     stopMovement = true;
                     // Each cranking session starts with no tap recorded.

@@ -25,20 +25,20 @@ public class QuestLog
 	{
 		do
 		{
-			int item = iter.Current;
+			int questId = iter.Current;
 			
-			if (item != 0)
+			if (questId != 0)
 			{
-				Quest q2 = QuestLoader.LoadQuest (item);
+				Quest quest = QuestLoader.LoadQuest (questId);
 				if (complete)
 				{
-					q2.ForceComplete ();
+					quest.ForceComplete ();
 				}
 				else
 				{
-					q2.ForceFail ();
+					quest.ForceFail ();
 				}
-				allQ.Add (q2);
+				allQ.Add (quest);
 			}
 		} while (iter.MoveNext());
 	}

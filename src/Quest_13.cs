@@ -39,11 +39,11 @@ public class Quest_13 : Quest
 		
 		// Two timers run: the 30-second gas deadline and, after the red button, the sprinkler
 		// countdown.
-		EventDispatcher.OnSecondElapsed += NextSecond13;
-		EventDispatcher.OnInteraction += HandleInteraction13;
+		EventDispatcher.OnSecondElapsed += NextSecond;
+		EventDispatcher.OnInteraction += HandleInteraction;
 	}
 
-	void HandleInteraction13 (Unit interactor, Interactive interactive)
+	void HandleInteraction (Unit interactor, Interactive interactive)
 	{
 		if (interactive == redButton)
 		{
@@ -66,7 +66,7 @@ public class Quest_13 : Quest
 	protected override void OnComplete ()
 	{
 		base.OnComplete ();
-		EventDispatcher.OnInteraction -= HandleInteraction13;
+		EventDispatcher.OnInteraction -= HandleInteraction;
 		complete = true;
 	}
 
@@ -82,7 +82,7 @@ public class Quest_13 : Quest
 			if (gasClosed && timeLimit > 0)
 			{
 				OnCompleteBase ();
-				EventDispatcher.OnSecondElapsed -= NextSecond13;
+				EventDispatcher.OnSecondElapsed -= NextSecond;
 				foreach (ParticleSystem particle in particles)
 				{
 					particle.enableEmission = false;
@@ -104,7 +104,7 @@ public class Quest_13 : Quest
 		
 		
 	}
-	void NextSecond13 ()
+	void NextSecond ()
 	{
 		timeLimit--;
 		Debug.Log(timeLimit);
@@ -114,7 +114,7 @@ public class Quest_13 : Quest
 			MakeItGoKabooom();
 			failed = true;
 			OnFailBase();
-			EventDispatcher.OnSecondElapsed -= NextSecond13;
+			EventDispatcher.OnSecondElapsed -= NextSecond;
 			EventDispatcher.OnSecondElapsed -= PutDownTheFire;
 		}
 	}

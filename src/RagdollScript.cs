@@ -21,14 +21,14 @@ public class RagdollScript : MonoBehaviour {
 		}
 		for (int i = 0; i < trans.childCount; i++)	
 		{		
-			Rigidbody parentRigidbody = trans.GetChild(i).gameObject.GetComponent<Rigidbody>();
-			if (parentRigidbody == null)
+			Rigidbody childRigidbody = trans.GetChild(i).gameObject.GetComponent<Rigidbody>();
+			if (childRigidbody == null)
 			{
 				trans.GetChild(i).gameObject.AddComponent<Rigidbody>();
-				parentRigidbody = trans.GetChild(i).gameObject.GetComponent<Rigidbody>();
+				childRigidbody = trans.GetChild(i).gameObject.GetComponent<Rigidbody>();
 			}
 			trans.GetChild(i).gameObject.AddComponent<BoxCollider>();
-			parentRigidbody.AddForce(darkSideOfForce , ForceMode.Impulse);
+			childRigidbody.AddForce(darkSideOfForce , ForceMode.Impulse);
 			AddForce(darkSideOfForce,trans.GetChild(i));
 		}
 	}

@@ -116,11 +116,11 @@ public class RocketController : MonoBehaviour
         }
     }
 
-    IEnumerator DeleteExplosion(GameObject u)
+    IEnumerator DeleteExplosion(GameObject explosion)
     {
         yield return new WaitForSeconds(4);
 
-        Destroy(u);
+        Destroy(explosion);
         // The rocket is deactivated, not destroyed.
         gameObject.SetActive(false);
     }

@@ -19,7 +19,7 @@ public abstract class SceneTest : IDisposable
         foreach (FieldInfo f in typeof(EventDispatcher).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
         typeof(GameGui).GetField("dialog", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        GameGui.stringDing.Clear();
+        GameGui.strings.Clear();
         GameGui.stringTimes.Clear();
         for (KeyCode key = KeyCode.None; key <= KeyCode.F12; key++) Input.SetKey(key, false);
         Input.mousePosition = Vector3.zero;
