@@ -53,8 +53,7 @@ public class Dialog_7 : Dialog
 		public override bool RequirementsMet ()
 		{
 
-				bool d = base.RequirementsMet ();
-				return d;
+				return base.RequirementsMet ();
 
 		} // RequirementsMet
 		

@@ -6,9 +6,9 @@ public static class Extensions
     /// Returns true when at least one component of type T sits on the same GameObject; children are
     /// not searched.
     /// </summary>
-    public static bool HasComponent<T>(this Component go) where T : Component
+    public static bool HasComponent<T>(this Component comp) where T : Component
     {
-        return go.GetComponent<T>() as T != null;
+        return comp.GetComponent<T>() != null;
     }
 
     /// <summary>
@@ -17,7 +17,7 @@ public static class Extensions
     /// </summary>
     public static bool TryGetComponent<T>(this Component c, out T component) where T : Component
     {
-        component = c.GetComponent<T>() as T;
+        component = c.GetComponent<T>();
         if (component != null)
             return true;
 

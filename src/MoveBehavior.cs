@@ -27,7 +27,7 @@ public class MoveBehavior : LeafBehavior
         Unit unit = this.GetVariable<Unit>("unit");
 
         // A missing "destination" reads as Vector3.zero.
-        Vector3 dest = (Vector3)this.GetVariable<Vector3>("destination");
+        Vector3 dest = this.GetVariable<Vector3>("destination");
         NpcController npcController = unit.GetComponent<NpcController>();
 
         npcController.MoveTo(dest);

@@ -38,7 +38,7 @@ public class Quest_10 : Quest
 
 	protected override bool SpecificRequirementsMet ()
 	{
-		return base.SpecificRequirementsMet () && true;
+		return base.SpecificRequirementsMet ();
 	}
 
 	void HandleInteraction(Unit interactor, Interactive interactive)
