@@ -48,12 +48,12 @@ public class GUIInventory : MonoBehaviour
     {
         if (main != null)
         {
-            main.GetShadowWeapon().transform.localScale /= 1.2f;
+            main.GetShadowWeapon().transform.localScale /= Weapon.SCALE;
         }
 
         if (off != null)
         {
-            off.GetShadowWeapon().transform.localScale *= 1.2f;
+            off.GetShadowWeapon().transform.localScale *= Weapon.SCALE;
         }
            
     }
@@ -68,11 +68,11 @@ public class GUIInventory : MonoBehaviour
         weapon.GetShadowWeapon().gameObject.transform.position = shadows.position;
         if (wasMain)
         {
-            weapon.GetShadowWeapon().gameObject.transform.localScale /= 1.2f;
+            weapon.GetShadowWeapon().gameObject.transform.localScale /= Weapon.SCALE;
         }
         else
         {
-            weapon.GetShadowWeapon().gameObject.transform.localScale *= 1.2f;
+            weapon.GetShadowWeapon().gameObject.transform.localScale *= Weapon.SCALE;
         }
     }
 }

@@ -35,7 +35,7 @@ public class LocationEnter : MonoBehaviour
             return;
 
         // Location 7 makes every wolf tagged "LakeAttack" run at the player.
-        if (locId == 7)
+        if (locId == (int) Names.LocIds.LAKE_AREA_NO_QUEST)
         {
             QuestWolfTree[] wolves = GameObject.FindObjectsOfType<QuestWolfTree>();
             Debug.Log(wolves.Length + " wolves running to player");

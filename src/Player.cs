@@ -180,7 +180,7 @@ public class Player : Unit {
 		foreach (Weapon weapon in weapons) {
 			if (weapon.main) {
 				SetWeapon(true, mainWeapLoc, weapon);
-				gui.SetShadowWeapon(mainWeapon, GetPlayerInventory().GetLocator(8), 1.2f);
+				gui.SetShadowWeapon(mainWeapon, GetPlayerInventory().GetLocator(8), Weapon.SCALE);
 			}
 			else {
 				SetWeapon(false, offWeapLoc, weapon);
@@ -256,7 +256,7 @@ public class Player : Unit {
 		DropMainWeapon();
 		SetWeapon (true, mainWeapLoc, weapon);
 		// The shadow goes to locator 8 if it is empty, otherwise to locator 9.
-		gui.SetShadowWeapon(mainWeapon, GetPlayerInventory().GetLocator(8).childCount < 1 ? GetPlayerInventory().GetLocator(8) : GetPlayerInventory().GetLocator(9), 1.2f);
+		gui.SetShadowWeapon(mainWeapon, GetPlayerInventory().GetLocator(8).childCount < 1 ? GetPlayerInventory().GetLocator(8) : GetPlayerInventory().GetLocator(9), Weapon.SCALE);
 		return formerWeapon;
 	}
 

@@ -23,7 +23,7 @@ public class Quest_2 : PickUpQuest
 		base.OnStart ();
 		// One item with id 1 must be picked up.
 		pickCount = 1;
-		itemId = 1;
+		itemId = (int) Names.ItemIds.PENDANT;
 	}
 
 	public override string GetText()

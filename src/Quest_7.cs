@@ -23,7 +23,7 @@ public class Quest_7 : PickUpQuest
 		base.OnStart ();
 		// Four items with id 2 must be collected.
 		pickCount =4;
-		itemId = 2;
+		itemId = (int) Names.ItemIds.SCRAPS;
 	}
 	
 	public override string GetText()
