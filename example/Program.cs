@@ -115,8 +115,9 @@ public static class Host
         InteractiveChecker checker = UnityEngine.Object.FindObjectOfType<InteractiveChecker>();
         if (checker == null) return false;
         Vector3 before = Input.mousePosition;
+        Transform[] transforms = UnityEngine.Object.FindObjectsOfType<Transform>();
         foreach (Camera camera in Camera.allCameras)
-            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            foreach (Transform t in transforms)
             {
                 if (t.name != name) continue;
                 Vector3 p = camera.WorldToScreenPoint(t.position);
